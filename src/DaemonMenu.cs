@@ -118,6 +118,7 @@ public class DaemonMenu : State<Daemon>
 
 		if(GUIF.Button(msg, "PLAY\nGAME", 0, "Select"))
 		{
+			if(!Game.shownInfoScreen) showingInfoScreen = true; else
 			Game.PushSwitch(GameState.MenuLevelSelect);
 		}
 		

@@ -62,6 +62,7 @@ public class MovesCameraToSelectedLevel : MonoBehaviour
                 if (time > timeToLerp)
                 {
                     lerper.enabled = false;
+                    Game.showLevelTransition = false;
                 }
             }
             lerper.moveSpeed = moveSpeed;
