@@ -55,6 +55,8 @@ public class Daemon : MonoBehaviour
 		Player.Init();
 		Game.Init();
 		Game.Load();
+		// A first run loads no save, so the upgrade-derived stats are worked out here.
+		Player.CalcStats();
 		GameUI.Init();
 		iapManager = new MyIAPManager();
 		PlayGamesPlatform.Activate();

@@ -212,7 +212,7 @@ public class DaemonLevelPlanning : State<Daemon>
 			{
 				// Clearing dead alone is enough to close this message, because it needs both
 				// flags.
-				if(GameUI.Message(RectF.MiddleCenter(Game.screen, 0.7f, 0.7f), "YOU CRASHED INTO A " + DiesWhenHit.obstacleNames[(int)DiesWhenHit.obstacle].ToUpper() + "!\nWATCH OUT FOR HAZARDS. YOU CAN HAVE A NEW PLANE THIS TIME."))
+				if(GameUI.Message(RectF.MiddleCenter(Game.screen, 0.7f, 0.7f), "YOU CRASHED INTO A " + DiesWhenHit.obstacleNames[DiesWhenHit.obstacle].ToUpper() + "!\nWATCH OUT FOR HAZARDS. YOU CAN HAVE A NEW PLANE THIS TIME."))
 				{
 					DiesWhenHit.dead = false;
 				}
@@ -223,7 +223,7 @@ public class DaemonLevelPlanning : State<Daemon>
 				GUISkinF.FontSize(GUI.skin, 16f);
 
 				var pic = Resources.Load<Texture2D>("Base Sergeant Shocked");
-				string message = "YOU CRASHED INTO A " + DiesWhenHit.obstacleNames[(int)DiesWhenHit.obstacle].ToUpper() + "!\nPURCHASE A HULL REPAIR NOW?";
+				string message = "YOU CRASHED INTO A " + DiesWhenHit.obstacleNames[DiesWhenHit.obstacle].ToUpper() + "!\nPURCHASE A HULL REPAIR NOW?";
 				message += "\nHITTING 'YES' WILL TAKE YOU TO THE RESUPPLY MENU.";
 				int response = GameUI.ConfirmGUI(RectF.MiddleCenter(Game.screen, 0.7f, 0.7f), message, pic);
 				
@@ -395,7 +395,7 @@ public class DaemonLevelPlanning : State<Daemon>
 			GameUI.DrawCashEXPGains();
 		}
 		
-		RectF region = GameUI.DrawPortrait(Game.pilot.GetImage());
+		Rect region = GameUI.DrawPortrait(Game.pilot.GetImage());
 
 		GUISkins.Switch("blank");
 

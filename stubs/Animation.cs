@@ -1,0 +1,40 @@
+// Stand-in for Unity's legacy Animation: named states with speed/layer, Play recorded.
+using System.Collections.Generic;
+
+namespace UnityEngine {
+	public class AnimationClip : Object {
+		public float length = 1;
+	}
+
+	[System.Serializable]
+	public class AnimationState {
+		public string name;
+		public AnimationClip clip;
+		public float speed = 1;
+		public int layer;
+		public readonly List<Transform> mixingTransforms = new List<Transform>();
+		public void AddMixingTransform(Transform mix, bool recursive = true) => mixingTransforms.Add(mix);
+	}
+
+	public class Animation : Behaviour {
+		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		public readonly List<string> played = new List<string>();
+		string playing;
+
+		public AnimationState this[string name] => states.TryGetValue(name, out AnimationState s) ? s : null;
+		public void AddClip(AnimationClip clip, string newName) =>
+			states[newName] = new AnimationState { name = newName, clip = clip };
+		public bool Play(string name) {
+			if (!states.ContainsKey(name)) {
+				Debug.LogError("The animation state " + name + " could not be played because it couldn't be found!");
+				return false;
+			}
+			playing = name;
+			played.Add(name);
+			return true;
+		}
+		public void Stop() => playing = null;
+		public bool isPlaying => playing != null;
+		public bool IsPlaying(string name) => playing == name;
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for Unity's Screen: a fixed 1280x720 display.
+namespace UnityEngine {
+	public static class Screen {
+		public static int width => 1280;
+		public static int height => 720;
+		public static void SetResolution(int width, int height, bool fullscreen) { }
+	}
+}
