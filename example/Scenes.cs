@@ -183,7 +183,7 @@ public static class Scenes
 		main.transform.LookAt(rig.transform);
 		main.AddComponent<Camera>();
 
-		GameObject plane = Make("Plane", new Vector3(-15, 5, -6));
+		GameObject plane = Make("Plane", new Vector3(-15, 5, 0));
 		Trigger(plane, Vector3.one);
 		Seeker seeker = plane.AddComponent<Seeker>();
 		seeker.target = Make("PlaneAim", plane.transform.position).transform;
@@ -221,12 +221,12 @@ public static class Scenes
 		cheer.sound = "LevelCompleted";
 		cheer.targetState = GameState.LevelCompleted;
 
-		GameObject anchor = Make("RouteAnchor", new Vector3(0, 5, -6));
+		GameObject anchor = Make("RouteAnchor", new Vector3(0, 5, 0));
 		anchor.AddComponent<SplineCurveRotation>();
 		SplineCurveBuilder builder = Make("RouteBuilder", Vector3.zero).AddComponent<SplineCurveBuilder>();
 		builder.pointObject = Prefab("RoutePoint", p => { p.AddComponent<Draggable>(); p.AddComponent<TextMesh>(); }).transform;
-		builder.start = Make("RouteStart", new Vector3(-15, 5, -6)).transform;
-		builder.end = Make("RouteEnd", new Vector3(15, 5, -6)).transform;
+		builder.start = Make("RouteStart", new Vector3(-15, 5, 0)).transform;
+		builder.end = Make("RouteEnd", new Vector3(15, 5, 0)).transform;
 		builder.anchor = anchor.transform;
 		builder.curve = Make("RouteCurve", Vector3.zero).AddComponent<SplineCurveTest>();
 

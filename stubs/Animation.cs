@@ -2,9 +2,7 @@
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public class AnimationClip : Object {
-		public float length = 1;
-	}
+	public class AnimationClip : Object { }
 
 	[System.Serializable]
 	public class AnimationState {
@@ -33,8 +31,6 @@ namespace UnityEngine {
 			played.Add(name);
 			return true;
 		}
-		public void Stop() => playing = null;
-		public bool isPlaying => playing != null;
 		public bool IsPlaying(string name) => playing == name;
 	}
 }

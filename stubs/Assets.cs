@@ -8,9 +8,7 @@ namespace UnityEngine {
 
 	public class TextAsset : Object {
 		public string text { get; }
-		public TextAsset() : this(string.Empty) { }
 		public TextAsset(string text) { this.text = text; }
-		public override string ToString() => text;
 	}
 
 	public class Shader : Object {
@@ -39,8 +37,6 @@ namespace UnityEngine {
 			floats = new Dictionary<int, float>(source.floats);
 		}
 		public void SetFloat(int id, float value) => floats[id] = value;
-		public void SetFloat(string name, float value) => SetFloat(Shader.PropertyToID(name), value);
 		public float GetFloat(int id) => floats.TryGetValue(id, out float v) ? v : 0;
-		public float GetFloat(string name) => GetFloat(Shader.PropertyToID(name));
 	}
 }

@@ -2,9 +2,7 @@
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public class AudioClip : Object {
-		public float length;
-	}
+	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour {
 		public static readonly List<string> played = new List<string>();

@@ -70,7 +70,7 @@ namespace UnityEngine {
 
 		public static void Label(Rect r, string text) => Label(r, C(text), skin.label);
 		public static void Label(Rect r, string text, GUIStyle style) => Label(r, C(text), style);
-		public static void Label(Rect r, GUIContent content, GUIStyle style) { Record("Label", r, content); nextName = null; }
+		public static void Label(Rect r, GUIContent content, GUIStyle style) { Record("Label", r, content); }
 
 		public static bool Button(Rect r, string text) => Button(r, C(text), skin.button);
 		public static bool Button(Rect r, GUIContent content) => Button(r, content, skin.button);

@@ -95,7 +95,9 @@ namespace UnityEngine {
 		public static bool ClickControl(string textStart) {
 			GUIRecord r = Find(textStart);
 			if (r == null) return false;
-			Click(r.rect.center.x, r.rect.center.y);
+			// The middle of the part that is on screen.
+			Rect v = Rect.MinMaxRect(Mathf.Max(r.rect.xMin, 0), Mathf.Max(r.rect.yMin, 0), Mathf.Min(r.rect.xMax, Screen.width), Mathf.Min(r.rect.yMax, Screen.height));
+			Click(v.center.x, v.center.y);
 			Frame();
 			return true;
 		}

@@ -10,8 +10,6 @@ namespace UnityEngine {
 	public struct Touch {
 		public int fingerId;
 		public Vector2 position, deltaPosition;
-		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+	public enum HideFlags { None = 0, DontSave = 52 }
 
 	public class Object {
 		string objectName = string.Empty;
