@@ -157,8 +157,9 @@ public static class Scenes
 		GameObject intro = Make("IntroPoints", Vector3.zero);
 		for(int i = 0; i < 3; i++) Make("IntroPoint" + (i + 1), new Vector3(i * 20, 10, -20), intro.transform);
 
-		// The world map: a rig the level selection moves, with its camera looking down on the nodes.
-		GameObject map = Make("LevelMap", Vector3.zero);
+		// The world map, kept with the daemon (the level transitions show it too): a rig the level
+		// selection moves, with its camera looking down on the nodes.
+		GameObject map = Make("LevelMap", Vector3.zero, d.transform);
 		MovesCameraToSelectedLevel mover = map.AddComponent<MovesCameraToSelectedLevel>();
 		mover.lerper = map.AddComponent<LerpsToTarget>();
 		map.AddComponent<TouchScrollCamera>();
@@ -168,19 +169,18 @@ public static class Scenes
 		Combustable model = Burnable("Pine").GetComponent<Combustable>();
 		for(int i = 0; i < levelNames.Length; i++)
 		{
-			TapToSelectLevel node = Make("LevelNode" + (i + 1), new Vector3(i * 8, 0, (i % 2) * 4)).AddComponent<TapToSelectLevel>();
+			TapToSelectLevel node = Make("LevelNode" + (i + 1), new Vector3(i * 8, 0, (i % 2) * 4), d.transform).AddComponent<TapToSelectLevel>();
 			node.cam = cam;
 			node.model = model;
 		}
-		Make("Ground", Vector3.zero).AddComponent<DeselectTapLevelsWhenTouched>();
+		Make("Ground", Vector3.zero, d.transform).AddComponent<DeselectTapLevelsWhenTouched>();
 	}
 
 	public static void Gameplay()
 	{
-		GameObject rig = Make("CameraRig", Vector3.zero);
-		GameObject main = Make("Main Camera", new Vector3(0, 30, -25), rig.transform);
+		GameObject main = Make("Main Camera", new Vector3(0, 30, -25));
 		main.tag = "MainCamera";
-		main.transform.LookAt(rig.transform);
+		main.transform.LookAt(Vector3.zero);
 		main.AddComponent<Camera>();
 
 		GameObject plane = Make("Plane", new Vector3(-15, 5, 0));
@@ -198,10 +198,6 @@ public static class Scenes
 		dies.portrait.thresholds = new float[] { 5, 15 };
 		dies.portrait.poses = new string[] { "Worried", "Excited" };
 		plane.AddComponent<PlaneAnimController>().target = seeker.target;
-
-		MovesCameraToSelectedLevel mover = rig.AddComponent<MovesCameraToSelectedLevel>();
-		mover.lerper = rig.AddComponent<LerpsToTarget>();
-		mover.plane = plane.transform;
 
 		// The plane flies only in LevelPlaying; the route's end turns back into planning.
 		GameObject flight = Make("FlightControl", Vector3.zero);
