@@ -50,7 +50,7 @@ public class Combustable : MonoBehaviour {
 	}
 
 	public void Douse(float amount, Dousing kind) {
-		if (!onFire) return;
+		if (!burning.Contains(this)) return;
 		if (kind < needs) {
 			reportResist = true;
 			if (kind == Dousing.Slurry) reportResistSlurry = true;

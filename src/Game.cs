@@ -421,6 +421,7 @@ public static class Game
     }
     public static void Load()
     {
+        Settings.Load();
         if (!PlayerPrefs.HasKey("gm_lastSave"))
         {
             levels[0].unlocked = true;
@@ -447,7 +448,6 @@ public static class Game
         shownInfoScreen = PlayerPrefs.GetInt("gm_shownInfoScreen") == 1;
 
         Player.Load();
-        Settings.Load();
         Player.TimeElapse((float)elapsed.TotalSeconds);
         loaded = true;
     }

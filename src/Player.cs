@@ -150,7 +150,7 @@ public static class Player{
 
         // Skips saving during startup so a reset before loading does not overwrite saved progress.
         if(Game.loaded){
-            Save();   
+            Game.Save();
         }
     }
 
@@ -222,17 +222,14 @@ public static class Player{
     }
 
     /// <summary>
-    /// Throws for stats never registered as leaderboards; the float inflation is truncated to long,
-    /// so values below 1 become 0.
+    /// Throws for stats never registered as leaderboards.
     /// </summary>
     public static void ReportScore(string stat)
     {
-        long value = (long)stats[stat];
-        long pow = (long)statLeaderboardInflation[stat];
+        // Inflated before truncating to a whole number, so 0.7 fuel used reports as 70.
+        long value = (long)(stats[stat] * statLeaderboardInflation[stat]);
         string id = statLeaderboardIDs[stat];
 
-        // The stat is truncated to a whole number before inflation, so 0.7 fuel used reports as 0.
-        value *= pow;
         Social.ReportScore(value, id, DummyCallback);
     }
 

@@ -1,9 +1,22 @@
+using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
 public class TitleTests
 {
+	/// <summary>
+	/// Clicks the sign-in image button, which has no text.
+	/// </summary>
+	internal static void SignIn()
+	{
+		GUIRecord b = Host.Controls.First(c => c.kind == "Button" && c.text == "");
+		Host.Click(b.rect.center.x, b.rect.center.y);
+		Host.Frame();
+		Host.Frame();
+		World.NoErrors();
+	}
+
 	[Fact]
 	public void PlayAsksAboutSignInOnceAndTheRefusalIsRemembered()
 	{
@@ -19,5 +32,39 @@ public class TitleTests
 		World.Restart();
 		World.Click("PLAY");
 		Assert.Equal(GameState.Menu, Game.state);
+
+		World.Click("<");
+		Assert.Equal(GameState.Title, Game.state);
+		Assert.False(Application.quitCalled);
+		World.Click("QUIT");
+		Assert.True(Application.quitCalled);
+	}
+
+	[Fact]
+	public void SignInFailsThenSucceedsAndIsKept()
+	{
+		PlayGamesPlatform p = PlayGamesPlatform.Instance;
+		World.Start();
+		PlayGamesPlatform.refuseSignIn = true;
+		World.Click("PLAY");
+		SignIn();
+		Assert.True(World.Shows("LOGIN FAILED"));
+		World.Click("OKAY");
+		Assert.Equal(GameState.Menu, Game.state);
+
+		World.Restart();
+		World.Click("PLAY");
+		SignIn();
+		Assert.Equal(GameState.Menu, Game.state);
+		World.Click("ACHIEVEMENTS");
+		World.Click("LEADERBOARDS");
+		Assert.Equal(1, p.achievementsUIShown);
+		Assert.Equal(1, p.leaderboardUIShown);
+
+		World.Restart();
+		Assert.False(p.user.authenticated);
+		World.Click("PLAY");
+		Assert.Equal(GameState.Menu, Game.state);
+		Assert.True(p.user.authenticated);
 	}
 }
