@@ -52,12 +52,14 @@ namespace UnityEngine.Purchasing {
 		void InitiatePurchase(string productId);
 	}
 
-	// The store knows the configured products and declines every payment.
+	// The store knows the configured products, records each purchase asked for and declines every payment.
 	public class StoreController : IStoreController, IExtensionProvider {
+		public static readonly List<string> declined = new List<string>();
 		public IStoreListener listener;
 		public List<Product> products = new List<Product>();
 
 		public void InitiatePurchase(string productId) {
+			declined.Add(productId);
 			Product product = products.Find(p => p.definition.id == productId);
 			listener.OnPurchaseFailed(product, product == null ? PurchaseFailureReason.ProductUnavailable : PurchaseFailureReason.PaymentDeclined);
 		}

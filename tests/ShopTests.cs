@@ -1,23 +1,9 @@
-using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
 public class ShopTests
 {
-	class Store : IStoreController
-	{
-		public IStoreController store;
-		public List<string> asked = new List<string>();
-
-		public void InitiatePurchase(string id)
-		{
-			asked.Add(id);
-			store.InitiatePurchase(id);
-		}
-	}
-
 	static void Buy(string item, string message)
 	{
 		World.Click(item);
@@ -83,15 +69,12 @@ public class ShopTests
 	{
 		World.Start();
 		World.ToMenu();
-		FieldInfo f = typeof(MyIAPManager).GetField("controller", BindingFlags.NonPublic | BindingFlags.Instance);
-		Store store = new Store { store = (IStoreController)f.GetValue(Daemon.iapManager) };
-		f.SetValue(Daemon.iapManager, store);
 		World.Click("GET CREDITS");
 		World.Click("PURCHASE");
 		Assert.Equal(GameState.MenuIAP, Game.state);
 		World.Click("100 CREDITS");
 		World.Click("1000 CREDITS");
-		Assert.Equal(new[] { "sbsf_100credits", "sbsf_1000credits" }, store.asked);
+		Assert.Equal(new[] { "sbsf_100credits", "sbsf_1000credits" }, StoreController.declined);
 		Assert.Equal(10, Player.stats["credits"]);
 
 		World.Click("Exchange 100cr");

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Reflection.Emit;
 using GooglePlayGames;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.SocialPlatforms;
 using Xunit;
 
@@ -45,6 +46,7 @@ public static class World
 		p.scores.Clear();
 		p.achievementsUIShown = p.leaderboardUIShown = 0;
 		Social.Active = new Local();
+		StoreController.declined.Clear();
 		PlayerPrefs.path = prefs;
 		if(!keepSave) PlayerPrefs.DeleteAll();
 		Scenes.Register();
