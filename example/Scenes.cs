@@ -200,19 +200,11 @@ public static class Scenes
 		plane.AddComponent<PlaneAnimController>().target = seeker.target;
 
 		// The plane flies only in LevelPlaying; the route's end turns back into planning.
-		GameObject flight = Make("FlightControl", Vector3.zero);
-		ActivatesTargetOnGameState show = flight.AddComponent<ActivatesTargetOnGameState>();
-		show.target = plane;
-		show.activeState = GameState.LevelPlaying;
+		GameObject flight = Mission("FlightControl", plane, GameState.LevelPlaying, "Seeker", GameState.LevelPlanning);
 		SendMessageOnStateChange ready = flight.AddComponent<SendMessageOnStateChange>();
 		ready.target = plane.transform;
 		ready.targetState = GameState.LevelPlaying;
 		ready.message = "ReadyUp";
-		ChangeStateWhenTargetDeactivated back = flight.AddComponent<ChangeStateWhenTargetDeactivated>();
-		back.targetObject = plane.transform;
-		back.targetScript = "Seeker";
-		back.changeToState = GameState.LevelPlanning;
-		back.alsoRestart = true;
 		PlaySoundOnStateChange cheer = flight.AddComponent<PlaySoundOnStateChange>();
 		cheer.sound = "LevelCompleted";
 		cheer.targetState = GameState.LevelCompleted;
@@ -244,14 +236,24 @@ public static class Scenes
 		controller.ani = ani;
 		controller.leftArm = Make("LeftArm", Vector3.zero, body.transform).transform;
 		controller.rightArm = Make("RightArm", Vector3.zero, body.transform).transform;
-		GameObject mission = Make("RangerControl", Vector3.zero);
-		ActivatesTargetOnGameState showRanger = mission.AddComponent<ActivatesTargetOnGameState>();
-		showRanger.target = ranger;
-		showRanger.activeState = GameState.LevelPlayingRanger;
-		ChangeStateWhenTargetDeactivated rangerBack = mission.AddComponent<ChangeStateWhenTargetDeactivated>();
-		rangerBack.targetObject = ranger.transform;
-		rangerBack.targetScript = "Ranger";
-		rangerBack.changeToState = GameState.LevelPlanningRanger;
-		rangerBack.alsoRestart = true;
+		Mission("RangerControl", ranger, GameState.LevelPlayingRanger, "Ranger", GameState.LevelPlanningRanger);
+	}
+
+	/// <summary>
+	/// Shows target only in state (sending it Restart on entering); when its script disables itself,
+	/// the game returns to back and the script is readied again.
+	/// </summary>
+	static GameObject Mission(string name, GameObject target, GameState state, string script, GameState back)
+	{
+		GameObject control = Make(name, Vector3.zero);
+		ActivatesTargetOnGameState show = control.AddComponent<ActivatesTargetOnGameState>();
+		show.target = target;
+		show.activeState = state;
+		ChangeStateWhenTargetDeactivated end = control.AddComponent<ChangeStateWhenTargetDeactivated>();
+		end.targetObject = target.transform;
+		end.targetScript = script;
+		end.changeToState = back;
+		end.alsoRestart = true;
+		return control;
 	}
 }
