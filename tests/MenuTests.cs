@@ -3,15 +3,6 @@ using Xunit;
 
 public class MenuTests
 {
-	internal static void ToLevelSelect()
-	{
-		World.Start();
-		World.ToMenu();
-		Game.shownInfoScreen = true;
-		World.Click("PLAY");
-		Assert.Equal(GameState.MenuLevelSelect, Game.state);
-	}
-
 	static void Axis(string name, float value)
 	{
 		Host.SetAxis(name, value);
@@ -55,7 +46,7 @@ public class MenuTests
 	[Fact]
 	public void LevelNodesAreSelectedAndAnUnlockedLevelIsEntered()
 	{
-		ToLevelSelect();
+		LevelPlay.Select();
 		Assert.True(World.Shows("TUTORIAL"));
 		Assert.True(World.Shows("ENTER"));
 		Assert.True(World.Shows("4"));

@@ -15,7 +15,7 @@ public class ShopTests
 	[Fact]
 	public void ResupplyBuysWithCreditsOrCashWhenNeededAndAffordable()
 	{
-		MenuTests.ToLevelSelect();
+		LevelPlay.Select();
 		World.Click("ENTER");
 		World.Click("RESUPPLY");
 		Assert.Equal(GameState.LevelResupply, Game.state);
