@@ -2,20 +2,18 @@
 // scene, runs the frame loop, prints what the GUI drew and takes commands from standard input.
 using System;
 using System.Globalization;
-using System.IO;
 using UnityEngine;
 
 public static class Program
 {
 	public static void Main(string[] args)
 	{
-		PlayerPrefs.path = Path.Combine(AppContext.BaseDirectory, "playerprefs.txt");
 		Scenes.Register();
 		Host.LoadScene("menu");
 		Host.Frame();
 		Print();
 		string line;
-		while(!Application.quitCalled && (line = Console.ReadLine()) != null)
+		while(!Application.quitCalled && (line = Console.ReadLine()) != null && line.Trim() != "quit")
 		{
 			string[] w = line.Trim().Split(' ', 2);
 			string rest = w.Length > 1 ? w[1] : string.Empty;
@@ -29,14 +27,15 @@ public static class Program
 				case "press": Host.Press(rest); Host.Frame(); break;
 				case "hold": Host.Hold(p[0], true); Host.Wait(Num(p[1])); Host.Hold(p[0], false); break;
 				case "axis": Host.SetAxis(p[0], Num(p[1])); Host.Frame(); break;
+				case "drag": Host.Drag(Num(p[0]), Num(p[1]), Num(p[2]), Num(p[3]), Num(p[4])); break;
 				case "wait": Host.Wait(Num(rest)); break;
-				case "quit": return;
 				case "": continue;
-				default: Console.WriteLine("commands: click TEXT, tap X Y, press BUTTON, hold BUTTON SECONDS, axis NAME VALUE, wait SECONDS, quit"); continue;
+				default: Console.WriteLine("commands: click TEXT, tap X Y, press BUTTON, hold BUTTON SECONDS, axis NAME VALUE, drag X1 Y1 X2 Y2 SECONDS, wait SECONDS, quit"); continue;
 			}
 			Host.Frame();
 			Print();
 		}
+		Host.Quit();
 	}
 
 	static float Num(string s)

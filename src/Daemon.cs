@@ -135,6 +135,11 @@ public class Daemon : MonoBehaviour
 		}
 	}
 
+	public void OnApplicationQuit()
+	{
+		Game.LevelQuit();
+	}
+
 	/// <summary>
 	/// Lets the HUD springs run from the values they show to the current stats.
 	/// </summary>

@@ -13,13 +13,16 @@ namespace UnityEngine {
 		class Group {
 			public bool horizontal, scroll;
 			public float x, y, w = float.NaN, h = float.NaN, cursor, extent;
-			public Rect savedClip;
+			public int scrollIndex;
+			public Rect savedClip, view;
 			public readonly List<GUIRecord> recs = new List<GUIRecord>();
 			public readonly List<int> flex = new List<int>();
 		}
 		static readonly Stack<Group> groups = new Stack<Group>();
 		static List<GUIRecord> placed = new List<GUIRecord>();
 		static List<Rect> lastPlaced = new List<Rect>();
+		// How far each scroll view of the pass can scroll, in drawing order.
+		static List<Vector2> scrollRoom = new List<Vector2>(), lastScrollRoom = new List<Vector2>();
 
 		internal static void BeginScript() {
 			groups.Clear();
@@ -28,6 +31,8 @@ namespace UnityEngine {
 		internal static void EndPass() {
 			lastPlaced = placed.Select(r => r.rect).ToList();
 			placed = new List<GUIRecord>();
+			lastScrollRoom = scrollRoom;
+			scrollRoom = new List<Vector2>();
 		}
 
 		public static GUILayoutOption Width(float v) => new GUILayoutOption("Width", v);
@@ -53,7 +58,8 @@ namespace UnityEngine {
 			};
 			if (scroll) {
 				g.savedClip = GUI.clip;
-				GUI.clip = Intersect(GUI.clip, new Rect(g.x, g.y, float.IsNaN(w) ? Screen.width : w, float.IsNaN(h) ? Screen.height : h));
+				g.view = new Rect(g.x, g.y, float.IsNaN(w) ? Screen.width : w, float.IsNaN(h) ? Screen.height : h);
+				GUI.clip = Intersect(GUI.clip, g.view);
 				g.x -= offset.x;
 				g.y -= offset.y;
 			}
@@ -71,7 +77,10 @@ namespace UnityEngine {
 					}
 			float w = float.IsNaN(g.w) ? (g.horizontal ? g.cursor : g.extent) : g.w;
 			float h = float.IsNaN(g.h) ? (g.horizontal ? g.extent : g.cursor) : g.h;
-			if (g.scroll) GUI.clip = g.savedClip;
+			if (g.scroll) {
+				GUI.clip = g.savedClip;
+				scrollRoom[g.scrollIndex] = new Vector2(Mathf.Max(0, g.extent - g.view.width), Mathf.Max(0, g.cursor - g.view.height));
+			}
 			Place(w, h);
 			Top.recs.AddRange(g.recs);
 		}
@@ -84,7 +93,12 @@ namespace UnityEngine {
 		public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) => Begin(true, options);
 		public static void EndHorizontal() => End();
 		public static Vector2 BeginScrollView(Vector2 position, bool alwaysShowHorizontal, bool alwaysShowVertical, params GUILayoutOption[] options) {
+			// Clamped to the content, as Unity does, by how far this view could scroll in the last pass.
+			int i = scrollRoom.Count;
+			if (i < lastScrollRoom.Count) position = new Vector2(Mathf.Clamp(position.x, 0, lastScrollRoom[i].x), Mathf.Clamp(position.y, 0, lastScrollRoom[i].y));
+			scrollRoom.Add(Vector2.zero);
 			Begin(false, options, true, position);
+			Top.scrollIndex = i;
 			return position;
 		}
 		public static void EndScrollView() => End();

@@ -86,6 +86,28 @@ namespace UnityEngine {
 		public static void SetKey(KeyCode key, bool held) => Input.keys[key] = held;
 		public static void SetMouse(float x, float y, bool held) => Input.SetMouse(x, y, held);
 		public static void SetTouches(params Touch[] touches) => Input.touches = touches;
+		// A finger down at the first point, moved to the second over the seconds, then lifted (GUI pixels from the top left).
+		public static void Drag(float x1, float y1, float x2, float y2, float seconds) {
+			Vector2 from = new Vector2(x1, Screen.height - y1), to = new Vector2(x2, Screen.height - y2), at = from;
+			int frames = Mathf.Max(1, Mathf.RoundToInt(seconds / Time.deltaTime));
+			SetTouches(new Touch { position = from, phase = TouchPhase.Began });
+			Frame();
+			for (int i = 1; i <= frames; i++) {
+				Vector2 next = Vector2.Lerp(from, to, (float)i / frames);
+				SetTouches(new Touch { position = next, deltaPosition = next - at, phase = next == at ? TouchPhase.Stationary : TouchPhase.Moved });
+				at = next;
+				Frame();
+			}
+			SetTouches(new Touch { position = to, phase = TouchPhase.Ended });
+			Frame();
+			SetTouches();
+		}
+
+		// What Unity does when the application quits: OnApplicationQuit on the live behaviours, then PlayerPrefs written.
+		public static void Quit() {
+			foreach (MonoBehaviour b in Behaviours()) Call(b, "OnApplicationQuit");
+			PlayerPrefs.Save();
+		}
 
 		public static GameObject Prefab(string name) => Resources.Prefab(name);
 

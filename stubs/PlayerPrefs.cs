@@ -7,7 +7,7 @@ using System.Text.Json;
 
 namespace UnityEngine {
 	public static class PlayerPrefs {
-		static string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json");
+		static string file = Path.Combine(AppContext.BaseDirectory, "playerprefs.txt");
 		static Dictionary<string, string> data;
 
 		public static string path { get => file; set { file = value; data = null; } }

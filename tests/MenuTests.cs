@@ -86,14 +86,16 @@ public class MenuTests
 		}
 		int row = Host.Controls.FindIndex(c => c.text == "Fires Extinguished : ");
 		Assert.Equal("1,234", Host.Controls[row + 1].text);
-		GUIRecord last = Host.Find("RangerRangers Deployed");
+		GUIRecord first = Host.Find("Total EXP"), last = Host.Find("RangerRangers Deployed");
 		Assert.True(last.rect.y > Screen.height);
 
-		Host.SetTouches(new Touch { position = new Vector2(640, 400), deltaPosition = new Vector2(0, 40), phase = TouchPhase.Moved });
-		Host.Wait(0.5f);
-		Host.SetTouches();
-		Host.Wait(1);
-		Assert.True(Host.Find("RangerRangers Deployed").rect.y < last.rect.y - 200);
+		// Dragging up scrolls down to the last row and stops there; dragging down stops at the first.
+		Host.Drag(640, 500, 640, 100, 0.5f);
+		Host.Wait(2);
+		Assert.Equal(Screen.height * 0.8f, Host.Find("RangerRangers Deployed").rect.y + Screen.height * 0.15f, 1);
+		Host.Drag(640, 100, 640, 600, 0.5f);
+		Host.Wait(2);
+		Assert.Equal(first.rect.y, Host.Find("Total EXP").rect.y);
 		World.Click("Back");
 		Assert.Equal(GameState.Menu, Game.state);
 	}

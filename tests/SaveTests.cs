@@ -78,9 +78,11 @@ public class SaveTests
 		World.Click("BACK");
 		World.Click("BACK");
 		Assert.Equal(4200, Player.stats["cash"]);
+		Host.Quit();
+		// An hour away: the quit's save time is set back before the next start.
 		PlayerPrefs.SetString("gm_lastSave", StringF.DateToString(DateTime.Now.AddHours(-1)));
-
-		World.Restart();
+		PlayerPrefs.Save();
+		World.Start(true);
 		Assert.Equal(4200, Player.stats["cash"]);
 		Assert.True(Player.ownedPlanes[1]);
 		Assert.Equal(1, Player.activePlaneIndex);

@@ -104,9 +104,7 @@ public class SceneHelperTests
 		Assert.NotNull(TapToSelectLevel.selected);
 		Transform map = GameObject.Find("LevelMap").transform;
 		float x = map.position.x;
-		Host.SetTouches(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(10, 0) });
-		Host.Frame();
-		Host.SetTouches();
+		Host.Drag(600, 300, 700, 300, 0.1f);
 		float moved = map.position.x;
 		Host.Wait(0.2f);
 		Assert.True(x < moved && moved < map.position.x);

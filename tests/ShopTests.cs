@@ -62,6 +62,10 @@ public class ShopTests
 		Assert.True(World.Shows("REWARD WAIT TIME: 59:5") || World.Shows("REWARD WAIT TIME: 1:00:00"), World.Screen());
 		World.Click("REWARD WAIT TIME");
 		Assert.Equal(35, Player.stats["credits"]);
+
+		World.Restart();
+		Assert.Equal(35, Player.stats["credits"]);
+		Assert.False(Game.CanClickAd());
 	}
 
 	[Fact]

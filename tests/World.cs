@@ -104,7 +104,7 @@ public static class World
 	/// </summary>
 	public static void Restart()
 	{
-		PlayerPrefs.Save();
+		Host.Quit();
 		Start(true);
 	}
 }
