@@ -28,14 +28,6 @@ public static class LevelPlay
 		return Object.FindObjectsOfType<ActivatesTargetOnGameState>().First(a => a.activeState == s).target;
 	}
 
-	public static void ClickPortrait()
-	{
-		GUIRecord r = Host.Controls.Last(c => c.kind == "Button" && c.text == "");
-		Host.Click(r.rect.center.x, r.rect.center.y);
-		Host.Frame();
-		Host.Frame();
-	}
-
 	public static void RunWhile(GameState s)
 	{
 		for(int i = 0; i < 600 && Game.state == s; i++) Host.Wait(0.1f);
@@ -63,12 +55,12 @@ public class LevelTests
 		Assert.Equal(GameState.LevelPlanning, Game.state);
 		Player.stats["hull"] = Player.caps["hull"];
 
-		LevelPlay.ClickPortrait();
+		World.ClickImage();
 		Assert.Equal(GameState.LevelPlanning, Game.state);
 		Player.upgrades["Super Ranger"].level = 1;
-		LevelPlay.ClickPortrait();
+		World.ClickImage();
 		Assert.Equal(GameState.LevelPlanningRanger, Game.state);
-		LevelPlay.ClickPortrait();
+		World.ClickImage();
 		Assert.Equal(GameState.LevelPlanning, Game.state);
 		World.Click("RESUPPLY");
 		Assert.Equal(GameState.LevelResupply, Game.state);

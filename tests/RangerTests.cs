@@ -11,7 +11,7 @@ public class RangerTests
 		Player.upgrades["Super Ranger"].level = 1;
 		Player.upgrades["Anti-Fire-Spam"].level = 1;
 		LevelPlay.Enter(7);
-		LevelPlay.ClickPortrait();
+		World.ClickImage();
 		Assert.Equal(GameState.LevelPlanningRanger, Game.state);
 		World.Click("DEPLOY\n(USES 10 VALOR)");
 		Assert.Equal(GameState.LevelPlayingRanger, Game.state);

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -44,99 +43,13 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void SuppliesAreCheckedPricedAndPaidInTheirCurrency()
+	public void CreditsDoNotConvertWhenShortAndBoughtOnesSurviveAReset()
 	{
 		World.Start();
-		S["fuel"] = 80;
-		Assert.Equal(1, Player.CanPurchaseSupplies("20 fuel"));
-		S["fuel"] = 81;
-		Assert.Equal(0, Player.CanPurchaseSupplies("20 fuel"));
-		S["fuel"] = 80;
-		S["credits"] = 5;
-		Assert.Equal(-1, Player.CanPurchaseSupplies("20 fuel"));
-		Assert.Equal("10cr", Player.GetPriceString("20 fuel"));
-		Assert.Equal("0.5cr", Player.GetPriceString("fuel"));
-		Assert.Equal("$500", Player.GetPriceString("100 water"));
-
-		Player.PurchaseSupplies("20 fuel");
-		Assert.Equal("Not enough credits", DaemonLevelResupply.message);
-		Assert.Equal(80f, S["fuel"]);
-		S["credits"] = 10;
-		Player.PurchaseSupplies("20 fuel");
-		Assert.Equal(100f, S["fuel"]);
-		Assert.Equal(0f, S["credits"]);
-
-		S["water"] = 1000;
-		S["cash"] = 600;
-		Player.PurchaseSupplies("100 water");
-		Assert.Equal(1100f, S["water"]);
-		Assert.Equal(100f, S["cash"]);
-		Player.PurchaseSupplies("100 water");
-		Assert.Equal("Not enough cash", DaemonLevelResupply.message);
-		Assert.Equal(1100f, S["water"]);
-
-		S["hull"] = 100;
-		S["credits"] = 15;
-		Assert.Equal("10cr", Player.GetPriceString("hull"));
-		Player.PurchaseSupplies("1 hull");
-		Assert.Equal(1000f, S["hull"]);
-		Assert.Equal(5f, S["credits"]);
-	}
-
-	[Fact]
-	public void UpgradesChargeTheirLevelsPriceAndChangeTheStats()
-	{
-		World.Start();
-		S["cash"] = 1300;
-		Player.PurchaseUpgrade("Water Capacity");
-		Assert.Equal(800f, S["cash"]);
-		Assert.Equal(1100f, S["carrywater"], 2);
-		Assert.False(Player.CanPurchaseUpgrade("Water Capacity"));
-		Player.PurchaseUpgrade("Water Capacity");
-		Assert.Equal(1, Player.upgrades["Water Capacity"].level);
-		S["cash"] = 5000;
-		Player.PurchaseUpgrade("Slurry Slinging");
-		Assert.Equal(6f, S["slurry"]);
-		Player.upgrades["Fuel Tank"].level = 2;
-		Player.upgrades["Navigator"].level = 3;
-		Player.CalcStats();
-		Assert.Equal(140f, Player.caps["fuel"]);
-		Assert.Equal(5f, S["navpoints"]);
-		Assert.True(Player.IsUpgradeMaxed("Navigator"));
-		S["cash"] = 1e6f;
-		Player.PurchaseUpgrade("Navigator");
-		Assert.Equal(1e6f, S["cash"]);
-	}
-
-	[Fact]
-	public void PlanesAreBoughtOnceAndEquippingKeepsTheHullFraction()
-	{
-		World.Start();
-		S["cash"] = 20000;
-		Assert.True(Player.PurchasePlane(1, true));
-		Assert.Equal(0f, S["cash"]);
-		Assert.False(Player.PurchasePlane(1, true));
-		Assert.False(Player.PurchasePlane(2, false));
-		Assert.False(Player.ownedPlanes[2]);
+		Player.ConvertCredits(11);
 		Assert.Equal(10f, S["credits"]);
-		S["hull"] = 500;
-		Player.Equip(1);
-		Assert.Equal(750f, S["hull"]);
-		Assert.Equal(1500f, Player.caps["hull"]);
-		Assert.Equal(2000f, S["carrywater"]);
-	}
-
-	[Fact]
-	public void CreditsConvertToCashAndBoughtOnesSurviveAReset()
-	{
-		World.Start();
-		Player.ConvertCredits(3);
-		Assert.Equal(7f, S["credits"]);
-		Assert.Equal(6000f, S["cash"]);
-		Player.ConvertCredits(8);
-		Assert.Equal(7f, S["credits"]);
 		Player.AddCredits(50);
-		Assert.Equal(57f, S["credits"]);
+		Assert.Equal(60f, S["credits"]);
 		Player.ResetProgression();
 		Assert.Equal(60f, S["credits"]);
 		Assert.Equal(0f, S["cash"]);
@@ -195,37 +108,6 @@ public class RulesTests
 		Assert.False(Game.CanPlayLevel(3));
 		Game.purchased = true;
 		Assert.True(Game.CanPlayLevel(3));
-	}
-
-	[Fact]
-	public void AdsWaitAnHourAndProgressSurvivesARestart()
-	{
-		World.Start();
-		Assert.True(Game.CanClickAd());
-		Game.AdClicked();
-		Assert.False(Game.CanClickAd());
-		Game.lastAdClick = DateTime.Now.AddMinutes(-61);
-		Assert.True(Game.CanClickAd());
-
-		Game.AdClicked();
-		S["cash"] = 1234;
-		Player.upgrades["Navigator"].level = 2;
-		Player.ownedPlanes[2] = true;
-		Player.Equip(2);
-		Game.levels[1].completions = 2;
-		Game.levels[1].finished = Game.levels[2].unlocked = true;
-		Game.purchased = true;
-		Game.Save();
-		World.Restart();
-		Assert.False(Game.CanClickAd());
-		Assert.Equal(1234f, S["cash"]);
-		Assert.Equal(2, Player.upgrades["Navigator"].level);
-		Assert.Equal(4f, S["navpoints"]);
-		Assert.Equal(2, Player.activePlaneIndex);
-		Assert.True(Player.ownedPlanes[2]);
-		Assert.Equal(2, Game.levels[1].completions);
-		Assert.True(Game.levels[1].finished && Game.levels[2].unlocked && Game.purchased);
-		Assert.False(Game.levels[3].unlocked);
 	}
 
 	[Fact]

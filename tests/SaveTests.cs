@@ -42,7 +42,7 @@ public class SaveTests
 		World.Click("PLAY");
 		World.Click("SETTINGS");
 		Assert.False(World.Shows("LOG OUT"));
-		TitleTests.SignIn();
+		World.ClickImage();
 		World.Click("LOG OUT");
 		Assert.True(World.Shows("REALLY RESTART?"));
 		World.Click("No");

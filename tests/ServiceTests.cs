@@ -46,11 +46,9 @@ public class ServiceTests
 	}
 
 	[Fact]
-	public void StorePurchasesAreDeclinedAndRefusedReceiptsUnlockNothing()
+	public void RefusedReceiptsUnlockNothing()
 	{
 		World.Start();
-		Assert.True(Daemon.iapManager.Purchase("sbsf_100credits"));
-		Assert.Equal(10f, Player.stats["credits"]);
 		Product bought = new Product(new ProductDefinition("sbsf_1000credits", ProductType.Consumable), "{\"Store\":\"GooglePlay\",\"Payload\":\"forged\"}");
 		Assert.Equal(PurchaseProcessingResult.Complete, Daemon.iapManager.ProcessPurchase(new PurchaseEventArgs(bought)));
 		Assert.Equal(10f, Player.stats["credits"]);

@@ -5,18 +5,6 @@ using Xunit;
 
 public class TitleTests
 {
-	/// <summary>
-	/// Clicks the sign-in image button, which has no text.
-	/// </summary>
-	internal static void SignIn()
-	{
-		GUIRecord b = Host.Controls.First(c => c.kind == "Button" && c.text == "");
-		Host.Click(b.rect.center.x, b.rect.center.y);
-		Host.Frame();
-		Host.Frame();
-		World.NoErrors();
-	}
-
 	[Fact]
 	public void PlayAsksAboutSignInOnceAndTheRefusalIsRemembered()
 	{
@@ -47,14 +35,14 @@ public class TitleTests
 		World.Start();
 		PlayGamesPlatform.refuseSignIn = true;
 		World.Click("PLAY");
-		SignIn();
+		World.ClickImage();
 		Assert.True(World.Shows("LOGIN FAILED"));
 		World.Click("OKAY");
 		Assert.Equal(GameState.Menu, Game.state);
 
 		World.Restart();
 		World.Click("PLAY");
-		SignIn();
+		World.ClickImage();
 		Assert.Equal(GameState.Menu, Game.state);
 		World.Click("ACHIEVEMENTS");
 		World.Click("LEADERBOARDS");

@@ -89,6 +89,19 @@ public static class World
 	}
 
 	/// <summary>
+	/// Clicks the screen's last image button (a button with no text: sign-in, the pilot's portrait), then
+	/// runs two frames.
+	/// </summary>
+	public static void ClickImage()
+	{
+		GUIRecord b = Host.Controls.Last(c => c.kind == "Button" && c.text == "");
+		Host.Click(b.rect.center.x, b.rect.center.y);
+		Host.Frame();
+		Host.Frame();
+		NoErrors();
+	}
+
+	/// <summary>
 	/// From the title to the main menu, refusing sign-in.
 	/// </summary>
 	public static void ToMenu()
