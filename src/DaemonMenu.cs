@@ -118,8 +118,14 @@ public class DaemonMenu : State<Daemon>
 
 		if(GUIF.Button(msg, "PLAY\nGAME", 0, "Select"))
 		{
-			if(!Game.shownInfoScreen) showingInfoScreen = true; else
-			Game.PushSwitch(GameState.MenuLevelSelect);
+			if(!Game.shownInfoScreen)
+			{
+				showingInfoScreen = true;
+			}
+			else
+			{
+				Game.PushSwitch(GameState.MenuLevelSelect);
+			}
 		}
 		
 		msg = msg.MoveRight(1.0f);

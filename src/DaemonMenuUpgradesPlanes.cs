@@ -55,8 +55,7 @@ public class DaemonMenuUpgradesPlanes : State<Daemon> {
                 // The click registers even when cash is short, but the purchase happens only when
                 // the balance covers cashCost.
                 if( GUIF.Button( r , "BUY WITH CASH",1f,"Select") && Player.stats["cash"] >= target.planes[currentPlane].cashCost){
-                    Player.stats["cash"] -= target.planes[currentPlane].cashCost;
-                    Player.ownedPlanes[currentPlane] = true;
+                    Player.PurchasePlane(currentPlane, true);
                     SoundMaster.Play("PlanePurchased");
                     // A purchased plane is equipped at once, and stats are recalculated for it.
                     Player.Equip(currentPlane);
@@ -64,8 +63,7 @@ public class DaemonMenuUpgradesPlanes : State<Daemon> {
                 }	
                 r = RectF.Move(r,1,0);
                 if(GUIF.Button( r, "BUY WITH CREDITS",1f,"Select") && Player.stats["credits"] >= target.planes[currentPlane].creditCost ){
-                    Player.stats["credits"] -= target.planes[currentPlane].creditCost;
-                    Player.ownedPlanes[currentPlane] = true;
+                    Player.PurchasePlane(currentPlane, false);
                     SoundMaster.Play("PlanePurchased");
                     Player.Equip(currentPlane);
                     Player.CalcStats();

@@ -154,6 +154,7 @@ public static class Game
             heliTimer -= heliTimerTick;
             // Spawned far below the scene at y = -2000.
             GameObject.Instantiate(Resources.Load<Transform>("Heli"), -2000 * Vector3.up, Quaternion.identity);
+            Player.stats["helicopters"]++;
             return true;
         }
         return false;
@@ -428,6 +429,7 @@ public static class Game
             // On a first run the last ad click is backdated one day, so the one-hour cooldown is
             // already over.
             lastAdClick = DateTime.Now.Subtract(new TimeSpan(1,0,0,0));
+            loaded = true;
             return;
         }
 

@@ -84,7 +84,7 @@ public static class Player{
         statTranslator.Add("firesquenched","Fires Extinguished");
         statTranslator.Add("firesblocked","Fire Spreads Blocked");
         statTranslator.Add("timesdeployed","Planes Deployed");
-        statTranslator.Add("timesrangerdeployed","RangerRangers Deployed");
+        statTranslator.Add("timesrangerdeployed","Rangers Deployed");
 
         // These run after ResetProgression and overwrite some of its values, e.g. credits become
         // 10 again even when credits were bought.
@@ -1022,6 +1022,7 @@ public static class Player{
     {
         stats.SaveToPlayerPrefs("ps_stats");
         regen.SaveToPlayerPrefs("ps_regen");
+        caps.SaveToPlayerPrefs("ps_caps");
         foreach(string key in upgrades.Keys)
         {
             upgrades[key].Save();
@@ -1037,6 +1038,7 @@ public static class Player{
         stats.LoadFromPlayerPrefs("ps_stats");
         stats["highestprogress"] = Game.GetHighestLevel();
         regen.LoadFromPlayerPrefs("ps_regen");
+        caps.LoadFromPlayerPrefs("ps_caps");
         foreach(string key in upgrades.Keys)
         {
             upgrades[key].Load();

@@ -1,3 +1,4 @@
+using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
@@ -61,6 +62,7 @@ public class HangarTests
 	public void PlanesAreBoughtSwitchedAndReskinned()
 	{
 		ToHangar();
+		Social.Active.Authenticate(Social.Active.localUser, ok => { });
 		World.Click("BUY PLANES");
 		Assert.True(World.Shows("USING"));
 		Assert.True(World.Shows("SCOOPER"));
@@ -71,6 +73,7 @@ public class HangarTests
 		Player.stats["cash"] = 20500;
 		World.Click("BUY WITH CASH");
 		Assert.True(Player.ownedPlanes[1]);
+		Assert.Equal(100.0, PlayGamesPlatform.Instance.achievements["ACHIEVEMENT_ID_PLANE_1"]);
 		Assert.Equal(1, Player.activePlaneIndex);
 		Assert.Equal(500, Player.stats["cash"]);
 		Assert.Equal(2000, Player.stats["carrywater"]);

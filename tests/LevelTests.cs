@@ -172,6 +172,7 @@ public class LevelTests
 		Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == "Heli(Clone)");
 		Host.Wait(55);
 		Assert.Equal(2, Object.FindObjectsOfType<Transform>().Count(t => t.name == "Heli(Clone)"));
+		Assert.Equal(2, Player.stats["helicopters"]);
 		World.NoErrors();
 	}
 }

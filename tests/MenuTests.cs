@@ -86,14 +86,14 @@ public class MenuTests
 		}
 		int row = Host.Controls.FindIndex(c => c.text == "Fires Extinguished : ");
 		Assert.Equal("1,234", Host.Controls[row + 1].text);
-		GUIRecord last = Host.Find("RangerRangers Deployed");
+		GUIRecord last = Host.Find("Rangers Deployed");
 		Assert.True(last.rect.y > Screen.height);
 
 		Host.SetTouches(new Touch { position = new Vector2(640, 400), deltaPosition = new Vector2(0, 40), phase = TouchPhase.Moved });
 		Host.Wait(0.5f);
 		Host.SetTouches();
 		Host.Wait(1);
-		Assert.True(Host.Find("RangerRangers Deployed").rect.y < last.rect.y - 200);
+		Assert.True(Host.Find("Rangers Deployed").rect.y < last.rect.y - 200);
 		World.Click("Back");
 		Assert.Equal(GameState.Menu, Game.state);
 	}

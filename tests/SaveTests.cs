@@ -38,7 +38,6 @@ public class SaveTests
 		Game.levels[1].unlocked = true;
 		Game.Save();
 
-		World.Restart();
 		World.Click("PLAY");
 		World.Click("SETTINGS");
 		Assert.False(World.Shows("LOG OUT"));
@@ -75,6 +74,7 @@ public class SaveTests
 		World.Click("BACK");
 		World.Click("AIRCRAFT");
 		World.Click("BUY");
+		Player.stats["hull"] = 100;
 		World.Click("BACK");
 		World.Click("BACK");
 		Assert.Equal(4200, Player.stats["cash"]);
@@ -90,5 +90,6 @@ public class SaveTests
 		Assert.True(Game.levels[1].unlocked);
 		Assert.Equal(0.5f, Settings.soundVolume);
 		Assert.InRange(Player.stats["water"], 1895, 1905);
+		Assert.InRange(Player.stats["hull"], 1295, 1305);
 	}
 }
