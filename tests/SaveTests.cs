@@ -18,6 +18,11 @@ public class SaveTests
 	{
 		World.Start();
 		World.ToMenu();
+		Player.AddCredits(100);
+		Player.stats["cash"] = 5000;
+		Player.upgrades["Navigator"].level = 2;
+		Game.levels[1].unlocked = true;
+		Game.Save();
 		World.Click("SETTINGS");
 		Slide(0, 0.25f);
 		Slide(1, 0.5f);
@@ -25,22 +30,6 @@ public class SaveTests
 		World.Click("CREDITS");
 		Assert.Equal(GameState.MenuCredits, Game.state);
 		World.Click("BACK");
-		World.Click("BACK");
-		Assert.Equal(GameState.Menu, Game.state);
-
-		World.Restart();
-		Assert.Equal(0.25f, Settings.soundVolume, 0.01f);
-		Assert.Equal(0.25f, Settings.musicVolume, 0.01f);
-		Assert.Equal(0, Settings.custom["shadows"]);
-		Player.AddCredits(100);
-		Player.stats["cash"] = 5000;
-		Player.upgrades["Navigator"].level = 2;
-		Game.levels[1].unlocked = true;
-		Game.Save();
-
-		World.Restart();
-		World.Click("PLAY");
-		World.Click("SETTINGS");
 		Assert.False(World.Shows("LOG OUT"));
 		World.ClickImage();
 		World.Click("LOG OUT");
@@ -51,11 +40,15 @@ public class SaveTests
 		World.Click("Yes");
 		Assert.Equal(GameState.Menu, Game.state);
 
-		World.Restart();
+		// Closed without a quit, in the first session: what the restart saved holds.
+		World.Start(true);
 		Assert.Equal(0, Player.stats["cash"]);
 		Assert.Equal(110, Player.stats["credits"]);
 		Assert.Equal(0, Player.upgrades["Navigator"].level);
 		Assert.False(Game.levels[1].unlocked);
+		Assert.Equal(0.25f, Settings.soundVolume, 0.01f);
+		Assert.Equal(0.25f, Settings.musicVolume, 0.01f);
+		Assert.Equal(0, Settings.custom["shadows"]);
 	}
 
 	[Fact]
@@ -75,6 +68,7 @@ public class SaveTests
 		World.Click("BACK");
 		World.Click("AIRCRAFT");
 		World.Click("BUY");
+		Player.stats["hull"] = 100;
 		World.Click("BACK");
 		World.Click("BACK");
 		Assert.Equal(4200, Player.stats["cash"]);
@@ -92,5 +86,6 @@ public class SaveTests
 		Assert.True(Game.levels[1].unlocked);
 		Assert.Equal(0.5f, Settings.soundVolume);
 		Assert.InRange(Player.stats["water"], 1895, 1905);
+		Assert.InRange(Player.stats["hull"], 1295, 1305);
 	}
 }
