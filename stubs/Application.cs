@@ -1,6 +1,6 @@
 // Stand-in for Unity's Application (scene loading at the end of the frame, Quit recorded), RuntimePlatform and SystemInfo.
 namespace UnityEngine {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
 	public static class Application {
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;

@@ -16,7 +16,6 @@ namespace UnityEngine {
 			if (clip != null) played.Add(clip.name);
 		}
 		public void Stop() => isPlaying = false;
-		public void PlayOneShot(AudioClip oneShot) => PlayOneShot(oneShot, 1);
 		public void PlayOneShot(AudioClip oneShot, float volumeScale) { if (oneShot != null) played.Add(oneShot.name); }
 	}
 }

@@ -9,16 +9,11 @@ namespace UnityEngine {
 		public Transform transform => go.transform;
 		public override string name { get => go.name; set => go.name = value; }
 		public string tag { get => go.tag; set => go.tag = value; }
-		public Component GetComponent(Type t) => go.GetComponent(t);
 		public Component GetComponent(string type) => go.GetComponent(type);
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-		public void SendMessage(string method) => go.SendMessage(method);
 		public void SendMessage(string method, SendMessageOptions options) => go.SendMessage(method, options);
-		public void SendMessage(string method, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-			go.SendMessage(method, value, options);
 	}
 
 	public class Behaviour : Component {

@@ -3,8 +3,8 @@ using System;
 using System.Linq;
 
 namespace UnityEngine {
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum TextAnchor { UpperLeft, UpperCenter, MiddleCenter }
+	public enum ScaleMode { ScaleToFit }
 
 	public class GUIStyleState {
 		public Texture2D background;
@@ -52,7 +52,6 @@ namespace UnityEngine {
 	public class GUIContent {
 		public string text = string.Empty;
 		public Texture image;
-		public GUIContent() { }
 		public GUIContent(string text) { this.text = text; }
 		public GUIContent(Texture image) { this.image = image; }
 		public GUIContent(string text, Texture image) { this.text = text; this.image = image; }

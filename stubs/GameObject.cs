@@ -14,7 +14,6 @@ namespace UnityEngine {
 		public int layer;
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] types) {
 			this.name = name;
 			transform = (Transform)Attach(new Transform());
@@ -22,7 +21,6 @@ namespace UnityEngine {
 			foreach (Type t in types) AddComponent(t);
 		}
 
-		public GameObject gameObject => this;
 		public bool activeSelf => active;
 		public bool activeInHierarchy => active && (transform.parentT == null || transform.parentT.gameObject.activeInHierarchy);
 		internal bool inScene => !transform.root.gameObject.prefab && !destroyed;

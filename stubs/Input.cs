@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
-	public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
+	public enum KeyCode { UpArrow = 273, DownArrow = 274 }
 
 	public struct Touch {
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
@@ -18,7 +17,6 @@ namespace UnityEngine {
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static readonly Dictionary<KeyCode, bool> keys = new Dictionary<KeyCode, bool>();
 		static Dictionary<string, bool> buttonsBefore = new Dictionary<string, bool>();
-		static Dictionary<KeyCode, bool> keysBefore = new Dictionary<KeyCode, bool>();
 		static readonly List<string> pressed = new List<string>(), releasing = new List<string>();
 		static Vector2? click;
 		static bool mouse, mouseBefore, releaseMouse;
@@ -28,14 +26,11 @@ namespace UnityEngine {
 
 		public static bool GetMouseButton(int b) => b == 0 && mouse;
 		public static bool GetMouseButtonDown(int b) => b == 0 && mouse && !mouseBefore;
-		public static bool GetMouseButtonUp(int b) => b == 0 && !mouse && mouseBefore;
 
 		public static bool GetKey(KeyCode k) => keys.GetValueOrDefault(k);
-		public static bool GetKeyDown(KeyCode k) => GetKey(k) && !keysBefore.GetValueOrDefault(k);
 
 		public static bool GetButton(string b) => buttons.GetValueOrDefault(b);
 		public static bool GetButtonDown(string b) => GetButton(b) && !buttonsBefore.GetValueOrDefault(b);
-		public static bool GetButtonUp(string b) => !GetButton(b) && buttonsBefore.GetValueOrDefault(b);
 		public static float GetAxis(string a) => axes.GetValueOrDefault(a);
 
 		internal static void Click(float x, float y) => click = new Vector2(x, y);
@@ -60,13 +55,12 @@ namespace UnityEngine {
 			mouseBefore = mouse;
 			if (releaseMouse) mouse = releaseMouse = false;
 			buttonsBefore = new Dictionary<string, bool>(buttons);
-			keysBefore = new Dictionary<KeyCode, bool>(keys);
 			foreach (string b in releasing) buttons[b] = false;
 			releasing.Clear();
 		}
 
 		internal static void Reset() {
-			buttons.Clear(); axes.Clear(); keys.Clear(); buttonsBefore.Clear(); keysBefore.Clear();
+			buttons.Clear(); axes.Clear(); keys.Clear(); buttonsBefore.Clear();
 			pressed.Clear(); releasing.Clear();
 			click = null;
 			mouse = mouseBefore = releaseMouse = false;

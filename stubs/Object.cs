@@ -6,7 +6,7 @@ using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
-	public enum HideFlags { None = 0, DontSave = 52 }
+	public enum HideFlags { DontSave = 52 }
 
 	public class Object {
 		string objectName = string.Empty;
@@ -41,12 +41,10 @@ namespace UnityEngine {
 			return found.ToArray();
 		}
 
-		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
 			(T)Instantiate((Object)original, position, rotation);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
 			Clone(original, t => { t.position = position; t.rotation = rotation; });
-		public static Object Instantiate(Object original) => Clone(original, null);
 
 		static readonly MethodInfo memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 

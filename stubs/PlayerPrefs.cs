@@ -30,7 +30,6 @@ namespace UnityEngine {
 			Get(key, 'f') is string v ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
 		public static bool HasKey(string key) => Data.ContainsKey(key);
-		public static void DeleteKey(string key) => Data.Remove(key);
 		public static void DeleteAll() {
 			data = new Dictionary<string, string>();
 			Save();

@@ -2,10 +2,10 @@
 using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+	public enum ProductType { Consumable }
+	public enum InitializationFailureReason { }
 	public enum PurchaseProcessingResult { Complete, Pending }
-	public enum PurchaseFailureReason { PurchasingUnavailable, ProductUnavailable, PaymentDeclined, UserCancelled, Unknown }
+	public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
 
 	public interface IPurchasingModule { }
 

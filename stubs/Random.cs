@@ -1,10 +1,8 @@
-// Stand-in for Unity's Random (seedable with InitState or seed).
+// Stand-in for Unity's Random (seedable with InitState).
 namespace UnityEngine {
 	public static class Random {
 		static System.Random rng = new System.Random();
-		static int lastSeed;
-		public static void InitState(int s) { lastSeed = s; rng = new System.Random(s); }
-		public static int seed { get => lastSeed; set => InitState(value); }
+		public static void InitState(int s) => rng = new System.Random(s);
 		public static float value => (float)rng.NextDouble();
 		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 		public static int Range(int min, int max) => max > min ? rng.Next(min, max) : min;

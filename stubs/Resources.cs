@@ -10,7 +10,6 @@ namespace UnityEngine {
 		static string Folder => Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		public static T Load<T>(string name) where T : Object => Load(name, typeof(T)) as T;
-		public static Object Load(string name) => Load(name, typeof(Object));
 		public static Object Load(string name, Type type) {
 			if (type == typeof(Object) || type == typeof(TextAsset)) {
 				string file = Directory.Exists(Folder)

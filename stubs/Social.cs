@@ -36,9 +36,6 @@ namespace UnityEngine {
 	public static class Social {
 		public static ISocialPlatform Active = new Local();
 
-		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) {
-			Active.ReportProgress(achievementID, progress, callback);
-		}
 		public static void ReportScore(long score, string board, Action<bool> callback) {
 			Active.ReportScore(score, board, callback);
 		}
