@@ -158,10 +158,14 @@ public static class Scenes
 		for(int i = 0; i < 3; i++) Make("IntroPoint" + (i + 1), new Vector3(i * 20, 10, -20), intro.transform);
 
 		// The world map, kept with the daemon (the level transitions show it too): a rig the level
-		// selection moves, with its camera looking down on the nodes.
+		// selection moves, with its camera looking down on the nodes. Entering planning starts it
+		// again, so a level's transition shows that level.
 		GameObject map = Make("LevelMap", Vector3.zero, d.transform);
 		MovesCameraToSelectedLevel mover = map.AddComponent<MovesCameraToSelectedLevel>();
 		mover.lerper = map.AddComponent<LerpsToTarget>();
+		SendMessageOnStateChange focus = map.AddComponent<SendMessageOnStateChange>();
+		focus.targetState = GameState.LevelPlanning;
+		focus.message = "Start";
 		map.AddComponent<TouchScrollCamera>();
 		GameObject mapCamera = Make("MapCamera", new Vector3(0, 20, -15), map.transform);
 		mapCamera.transform.LookAt(map.transform);

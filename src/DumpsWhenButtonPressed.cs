@@ -44,6 +44,11 @@ public class DumpsWhenButtonPressed : MonoBehaviour {
 		}
 	}
 
+	public void Restart() {
+		foreach (Transform drop in drops) Destroy(drop.gameObject);
+		drops.Clear();
+	}
+
 	public void Drop(Transform prefab, Dousing kind) {
 		Transform drop = (Transform)Instantiate(prefab, transform.position + Vector3.down, Quaternion.identity);
 		drop.name = kind.ToString();

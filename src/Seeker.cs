@@ -7,10 +7,12 @@ using UnityEngine;
 public class Seeker : MonoBehaviour {
 	public SplineCurveTest route;
 	/// <summary>
-	/// Kept on the point ahead, for PlaneAnimController to bank toward.
+	/// Kept aimAhead along the route, past the point the plane turns toward, so that on a bend the
+	/// heading lags it and PlaneAnimController banks toward it.
 	/// </summary>
 	public Transform target;
 	public float lookAhead = 1f;
+	public float aimAhead = 8f;
 	public float distance;
 
 	public void Update() {
@@ -20,7 +22,7 @@ public class Seeker : MonoBehaviour {
 		float length = spline.Length();
 		transform.position = spline.GetPoint(distance / length);
 		Vector3 ahead = spline.GetPoint((distance + lookAhead) / length);
-		if (target) target.position = ahead;
+		if (target) target.position = spline.GetPoint((distance + aimAhead) / length);
 		Vector3 dir = ahead - transform.position;
 		if (dir.x != 0 || dir.z != 0) {
 			float yaw = transform.rotation.eulerAngles.y;

@@ -47,7 +47,9 @@ public class FlightTests
 		Assert.True(dumps.drops[0].position.y < plane.transform.position.y - 2);
 		Assert.True(Vector3.Distance(from, plane.transform.position) > 0.5f);
 
-		LevelPlay.RunWhile(GameState.LevelPlaying);
+		float bank = 0;
+		for(int i = 0; i < 3600 && Game.state == GameState.LevelPlaying; i++, Host.Frame()) bank = Mathf.Max(bank, Mathf.Abs(plane.GetComponent<PlaneAnimController>().bank));
+		Assert.InRange(bank, 8f, 35f);
 		Host.Hold("Drop", false);
 		Assert.Equal(GameState.LevelPlanning, Game.state);
 		Assert.False(fire.onFire);
@@ -59,6 +61,8 @@ public class FlightTests
 		Assert.Equal(Combustable.earnedCash, Player.stats["cash"]);
 		Host.Frame();
 		Assert.True(World.Shows("EARNED:\n+ $" + Combustable.earnedCash));
+		Deploy();
+		Assert.DoesNotContain(Object.FindObjectsOfType<Collider>(), c => c.name == "Water");
 	}
 
 	[Fact]
@@ -116,6 +120,7 @@ public class FlightTests
 		World.Click("NEXT LEVEL");
 		Assert.Equal(GameState.LevelPlanning, Game.state);
 		Assert.True(Game.showLevelTransition);
+		Assert.Equal(GameObject.Find("LevelNode2").transform.position, MovesCameraToSelectedLevel.main.transform.position);
 		Assert.False(World.Shows("YOU LEVELED UP!"));
 		Host.Wait(3.5f);
 		Assert.False(Game.showLevelTransition);

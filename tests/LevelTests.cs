@@ -81,6 +81,7 @@ public class LevelTests
 		Assert.Equal(1, Player.stats["timesdeployed"]);
 		LevelPlay.RunWhile(GameState.LevelPlaying);
 		Assert.Equal(GameState.LevelPlanning, Game.state);
+		Assert.Equal(0f, LevelPlay.Shown(GameState.LevelPlaying).GetComponent<PlaneAnimController>().bank);
 
 		Player.stats["cash"] = 1234;
 		World.Click("<");
