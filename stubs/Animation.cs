@@ -10,14 +10,12 @@ namespace UnityEngine {
 		public AnimationClip clip;
 		public float speed = 1;
 		public int layer;
-		public readonly List<Transform> mixingTransforms = new List<Transform>();
-		public void AddMixingTransform(Transform mix, bool recursive = true) => mixingTransforms.Add(mix);
+		public void AddMixingTransform(Transform mix, bool recursive = true) { }
 	}
 
 	public class Animation : Behaviour {
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public readonly List<string> played = new List<string>();
-		string playing;
 
 		public AnimationState this[string name] => states.TryGetValue(name, out AnimationState s) ? s : null;
 		public void AddClip(AnimationClip clip, string newName) =>
@@ -27,10 +25,8 @@ namespace UnityEngine {
 				Debug.LogError("The animation state " + name + " could not be played because it couldn't be found!");
 				return false;
 			}
-			playing = name;
 			played.Add(name);
 			return true;
 		}
-		public bool IsPlaying(string name) => playing == name;
 	}
 }

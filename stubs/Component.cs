@@ -1,5 +1,6 @@
 // Stand-in for Unity's Component, Behaviour and MonoBehaviour.
 using System;
+using System.Linq;
 
 namespace UnityEngine {
 	public class Component : Object {
@@ -11,7 +12,7 @@ namespace UnityEngine {
 		public string tag { get => go.tag; set => go.tag = value; }
 		public Component GetComponent(string type) => go.GetComponent(type);
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
+		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 		public void SendMessage(string method, SendMessageOptions options) => go.SendMessage(method, options);
 	}

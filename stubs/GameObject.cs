@@ -56,7 +56,6 @@ namespace UnityEngine {
 		public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) {
 			var found = new List<T>();
 			Collect(found, includeInactive);
@@ -68,13 +67,11 @@ namespace UnityEngine {
 			foreach (Transform child in transform.children) child.gameObject.Collect(found, includeInactive);
 		}
 
-		public void SendMessage(string method) => SendMessage(method, null, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string method, SendMessageOptions options) => SendMessage(method, null, options);
-		public void SendMessage(string method, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
+		public void SendMessage(string method, SendMessageOptions options) {
 			bool received = false;
 			if (activeInHierarchy)
 				foreach (Component c in components.ToArray())
-					if (c is MonoBehaviour && !c.destroyed) received |= Host.Call(c, method, value);
+					if (c is MonoBehaviour && !c.destroyed) received |= Host.Call(c, method);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");
 		}

@@ -90,11 +90,7 @@ public class FlightTests
 	[Fact]
 	public void TheLastFireOutCompletesTheLevelUnlocksTheNextAndLevelsUp()
 	{
-		World.Start();
-		World.ToMenu();
-		World.Click("PLAY");
-		Host.Wait(30);
-		World.Click("CONTINUE");
+		LevelPlay.Select();
 		World.Click("ENTER");
 		Host.Frame();
 		Assert.Equal(GameState.LevelPlanning, Game.state);

@@ -20,7 +20,7 @@ public class RangerTests
 
 		GameObject ranger = LevelPlay.Shown(GameState.LevelPlayingRanger);
 		ranger.GetComponent<Ranger>().missionTime = 3;
-		Animation body = ranger.GetComponentInChildren<Animation>();
+		Animation body = ranger.GetComponentsInChildren<Animation>()[0];
 		Combustable[] fires = Combustable.burning.OrderBy(c => Vector3.Distance(c.transform.position, ranger.transform.position)).ToArray();
 		Host.Wait(0.5f);
 		Assert.True(fires[0].fire < 1);

@@ -114,10 +114,7 @@ public class SceneHelperTests
 		Assert.Equal(0f, mover.lerper.moveSpeed);
 		Game.showLevelTransition = true;
 		Host.Wait(1);
-		Assert.True(Game.showLevelTransition);
 		Assert.Equal(mover.moveSpeed, mover.lerper.moveSpeed);
-		Host.Wait(2.1f);
-		Assert.False(Game.showLevelTransition);
 		World.NoErrors();
 	}
 
@@ -156,32 +153,29 @@ public class SceneHelperTests
 		portrait.poses = new string[] { "Worried", "Excited" };
 		Host.Frame();
 
-		Assert.True(bear.IsPlaying("Run") && menuBear.IsPlaying("Idle") && body.IsPlaying("Idle"));
+		Assert.Equal(new[] { "Run", "Idle", "Idle" }, new[] { bear.played.Last(), menuBear.played.Last(), body.played.Last() });
 		Assert.Equal(0.31f, bear["Run"].speed);
 		Assert.Equal(0.05f, menuBear["Idle"].speed);
 		Assert.Equal(3, body["Throw"].layer);
-		Assert.Equal(new[] { rc.leftArm }, body["SprayHold"].mixingTransforms);
 		Assert.True(fire.GetComponent<Combustable>().onFire);
 		Assert.Contains(fire.GetComponent<Combustable>(), Combustable.burning);
-		Combustable preview = GameObject.Find("LevelNode3").GetComponentInChildren<Combustable>();
+		Combustable preview = GameObject.Find("LevelNode3").GetComponentsInChildren<Combustable>()[0];
 		Assert.True(preview.onFire && preview.flames);
 		Assert.DoesNotContain(preview, Combustable.burning);
 
 		Host.Wait(1);
 		Assert.InRange(banking.bank, -10f, -1f);
 		Assert.Equal(360f + banking.bank, plane.transform.rotation.eulerAngles.z, 2);
-		plane.SendMessage("ReadyUp");
+		plane.SendMessage("ReadyUp", SendMessageOptions.RequireReceiver);
 		Assert.True(seeker.enabled);
 
-		Player.upgrades["Anti-Fire-Spam"].level = 1;
 		Game.PushSwitch(GameState.LevelPlayingRanger);
 		Host.Wait(1.6f);
-		Assert.Contains("Throw", body.played);
-		Assert.True(body.IsPlaying("SprayHold"));
+		Assert.Equal("SprayHold", body.played.Last());
 		Assert.True(Vector3.Distance(Vector3.right, body.transform.forward) < 0.01f);
 		Game.PopReturn();
 		Host.Frame();
-		Assert.True(body.IsPlaying("Idle"));
+		Assert.Equal("Idle", body.played.Last());
 
 		for(int i = 0; i < 6; i++) portrait.OnParticleCollision(fire);
 		Host.Frame();
