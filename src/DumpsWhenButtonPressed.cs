@@ -4,7 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// The plane's drops: water while "Drop" (or the mouse/a finger) is held, one slurry per "UButton"
 /// press and one chemicals per "AButton" press. Each drop is an object named after its Dousing kind
-/// that falls from below the plane, drifting with the wind, onto the Combustables it meets.
+/// that falls from below the plane, drifting with the wind, onto the Combustables it meets; the drops
+/// still falling go when the plane is deactivated at the flight's end.
 /// </summary>
 public class DumpsWhenButtonPressed : MonoBehaviour {
 	/// <summary>
@@ -44,7 +45,7 @@ public class DumpsWhenButtonPressed : MonoBehaviour {
 		}
 	}
 
-	public void Restart() {
+	public void OnDisable() {
 		foreach (Transform drop in drops) Destroy(drop.gameObject);
 		drops.Clear();
 	}

@@ -28,8 +28,10 @@ namespace UnityEngine {
 
 		public void SetActive(bool value) {
 			if (active == value) return;
+			MonoBehaviour[] wasLive = GetComponentsInChildren<MonoBehaviour>();
 			active = value;
 			if (value) Host.Wake(this);
+			else foreach (MonoBehaviour b in wasLive) if (b.enabled && b.awoken) Host.Call(b, "OnDisable");
 		}
 
 		internal Component Attach(Component c) {

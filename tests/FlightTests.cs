@@ -61,8 +61,6 @@ public class FlightTests
 		Assert.Equal(Combustable.earnedCash, Player.stats["cash"]);
 		Host.Frame();
 		Assert.True(World.Shows("EARNED:\n+ $" + Combustable.earnedCash));
-		Deploy();
-		Assert.DoesNotContain(Object.FindObjectsOfType<Collider>(), c => c.name == "Water");
 	}
 
 	[Fact]
@@ -102,6 +100,7 @@ public class FlightTests
 		Host.Hold("Drop", false);
 
 		Assert.Equal(GameState.LevelCompleted, Game.state);
+		Assert.DoesNotContain(Object.FindObjectsOfType<Collider>(), c => c.name == "Water");
 		Assert.Equal(50 + 100 + 100, Player.stats["cash"]);
 		Assert.Equal(2, Player.stats["level"]);
 		Assert.True(Game.levels[1].unlocked);
@@ -111,6 +110,7 @@ public class FlightTests
 		Host.Frame();
 		World.Click("LOCKED\nPURCHASE CREDITS");
 		Assert.Equal(GameState.LevelCompleted, Game.state);
+		Assert.DoesNotContain(Object.FindObjectsOfType<Collider>(), c => c.name == "Water");
 		Game.freeLevelCap = 999;
 		Host.Frame();
 		World.Click("NEXT LEVEL");
