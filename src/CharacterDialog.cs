@@ -73,7 +73,7 @@ public class CharacterDialog : MonoBehaviour
         time += Time.deltaTime;
         // Shows one character every tickTime, 20 per second; for example, 1.3 s shows 26
         // characters.
-        int index = Mathf.FloorToInt(time / tickTime);
+        int index = Mathf.Min(Mathf.FloorToInt(time / tickTime), words.Length);
 
         display = words.Substring(0, Mathf.Min(index, words.Length));
 

@@ -3,7 +3,7 @@ using System;
 
 public class DaemonLevelPlanning : State<Daemon> 
 {
-	public Draggable[] draggables;
+	public Draggable[] draggables = new Draggable[0];
 	/// <summary>
 	/// -1 means nothing is selected, and Update's move step skips it.
 	/// </summary>
@@ -157,7 +157,7 @@ public class DaemonLevelPlanning : State<Daemon>
 
 		// Moves the selected item over the XZ plane at up to 3 units per second; stick up moves it
 		// toward negative Z.
-		if(!CharacterDialog.showing && draggables != null && currentSelectedDraggable >= 0 && draggables.Length > 0)
+		if(!CharacterDialog.showing && draggables != null && currentSelectedDraggable >= 0 && currentSelectedDraggable < draggables.Length)
 		{
 			draggables[currentSelectedDraggable].transform.position += new Vector3(
 				InputWrapper.GetAxis("Horizontal") * Time.deltaTime * 3.0f,

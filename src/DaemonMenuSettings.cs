@@ -15,9 +15,9 @@ public class DaemonMenuSettings : State<Daemon> {
 	}
 	
 	public override void Update() {
-		// The hardware Back button cancels an open confirm dialog before the OnGUI Back handling
-		// is reached.
-		if(InputWrapper.GetButtonDown("Back") && confirm == true) {
+		// The hardware Back button cancels an open confirm dialog and is used up for this frame, so
+		// the OnGUI Back handling does not also leave the page.
+		if(confirm == true && InputWrapper.GUIGetButtonDown("Back")) {
 			confirm = !confirm;
 		}
 	}
@@ -210,10 +210,16 @@ public class DaemonMenuSettings : State<Daemon> {
 				GUI.skin.button.border = border;
 			}
 			else {
-				// This button only sets confirm, so it opens the restart dialog.
+				// Signs out, and the next start does not sign in again by itself.
 				if(GUIF.Button(RectF.Move(RectF.BottomCenter(Game.screen, 0.75f, 0.15f), 0, -1.75f), "LOG OUT FROM GOOGLE", 1, "Select")) {
-					confirm = true;
+					GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
+					PlayerPrefs.SetInt("GPG_LoggedIn", 0);
 				}
+			}
+			
+			// Opens the restart dialog.
+			if(GUIF.Button(RectF.TopCenter(Game.screen, 0.3333f, 0.15f), "RESTART", 1, "Select")) {
+				confirm = true;
 			}
 			
 			if(GUIF.Button(RectF.MoveRight(RectF.BottomCenter(Game.screen, 0.3333f, 0.15f), 0.5f), "CREDITS", 1, "Select")) {

@@ -172,13 +172,13 @@ public static class Game
     }
         
     /// <summary>
-    /// Returns one past the highest finished index, so finishing index 4 gives 5. Index 0 is never
-    /// examined, so finishing only the first level still gives 0.
+    /// Returns one past the highest finished index, so finishing index 4 gives 5, and nothing
+    /// finished gives 0.
     /// </summary>
     public static int GetHighestLevel()
     {
         int highest = 0;
-        for (int i = 1; i < levels.Length; i++)
+        for (int i = 0; i < levels.Length; i++)
         {
             if (levels[i].finished) highest = i + 1;
         }

@@ -57,7 +57,7 @@ public class LevelProcGenerator : MonoBehaviour {
 	
 	public void Generate () {
 		int difficulty = Game.activeLevel.difficulty;
-		int numObjects = UnityEngine.Random.Range(minObjects, maxObjects);
+		int numObjects = UnityEngine.Random.Range(minObjects, maxObjects + 1);
 		numObjects += Mathf.FloorToInt(difficulty * 0.2f + difficulty * UnityEngine.Random.value * 0.3333f);
 		int type = RandomF.WeightedChoose(weights);
 		

@@ -110,6 +110,7 @@ public class Newspaper : MonoBehaviour
         }
         playing = true;
         visible = true;
+        time = 0;
         foreach (Renderer r in GetComponentsInChildren<Renderer>())
         {
             r.enabled = true;

@@ -37,7 +37,7 @@ public class PlaneAnimController : MonoBehaviour
         Quaternion q = transform.rotation;
         transform.LookAt(target);
         transform.rotation = Quaternion.Lerp(q, transform.rotation, Time.deltaTime);
-        float dif = q.eulerAngles.y - transform.rotation.eulerAngles.y;
+        float dif = Mathf.DeltaAngle(transform.rotation.eulerAngles.y, q.eulerAngles.y);
         // For example, a 2 degree yaw step times banking 10 gives a bank of 20 degrees, within the
         // ±35 limit.
         float targetBank = Mathf.Clamp(dif * banking, -maxBanking, maxBanking);

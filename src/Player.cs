@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 [Serializable] 
 
 public static class Player{
@@ -174,7 +175,7 @@ public static class Player{
         stats.Add("planespeed",3);
         stats.Add("planeturning",145);
         stats.Add("watergain",1);
-        stats.Add("highestProgress",0);
+        stats.Add("highestprogress",0);
         stats.Add("attempts",0);
         stats.Add("completions",0);
         stats.Add("zonescompleted",0);
@@ -195,7 +196,7 @@ public static class Player{
         stats["totalcash"] = 0f;
         stats["totalexp"] = 0f;
         stats["deaths"] = 0f;
-        stats["used_vigor"] = 0f;
+        stats["used_valor"] = 0f;
         stats["used_fuel"] = 0f;
         stats["used_water"] = 0f;
         stats["used_chems"] = 0f;
@@ -248,11 +249,11 @@ public static class Player{
             Upgrade u = new Upgrade();
             u.name = tokens[0];
             u.desc = tokens[1];
-            u.baseCost = float.Parse(tokens[2]);
-            u.rampCost = float.Parse(tokens[3]);
-            u.addCost = float.Parse(tokens[4]);
-            u.power = float.Parse(tokens[5]);
-            u.maxLevel = float.Parse(tokens[6]);
+            u.baseCost = float.Parse(tokens[2], CultureInfo.InvariantCulture);
+            u.rampCost = float.Parse(tokens[3], CultureInfo.InvariantCulture);
+            u.addCost = float.Parse(tokens[4], CultureInfo.InvariantCulture);
+            u.power = float.Parse(tokens[5], CultureInfo.InvariantCulture);
+            u.maxLevel = float.Parse(tokens[6], CultureInfo.InvariantCulture);
             u.completedToUnlock = int.Parse(tokens[7]);
             // Duplicate upgrade names in the data throw here.
             upgrades.Add(u.name, u);
@@ -404,6 +405,8 @@ public static class Player{
         // Hull cap shrinks with level and the Iron Hull power, and never drops below 100.
         caps["hull"] -= level + upgrades["Iron Hull"].Power();
         caps["hull"] = Mathf.Max(100,caps["hull"]);
+        // Equip kept the hull fraction of the plane's full hull; it is kept of the lowered cap.
+        stats["hull"] *= caps["hull"] / activePlane.hull;
 
         // Rates are per second: one slurry per 600 seconds per upgrade level.
         regen["slurry"] = upgrades["Slurry Slinging"].level * 0.1f/60;
@@ -607,13 +610,13 @@ public static class Player{
 
     public static bool CanDropSlurry()
     {
-        // Needs more than one unit, so a stock of exactly 1 cannot be dropped.
-        return HasSlurry() && stats["slurry"] > 1;
+        // Needs one whole unit, as a drop uses one.
+        return HasSlurry() && stats["slurry"] >= 1;
     }
 
     public static bool CanDropChemicals()
     {
-        return HasChemicals() && stats["chemicals"] > 1;
+        return HasChemicals() && stats["chemicals"] >= 1;
     }
 
     public static bool HasSlurry()

@@ -59,7 +59,7 @@ public class RangerController : MonoBehaviour
         }
         else
         {
-            ani.Play("Idle");
+            ani.Play("Idle", PlayMode.StopAll);
         }
     }
 

@@ -25,6 +25,7 @@ namespace GooglePlayGames {
 			user.authenticated = !refuseSignIn;
 			callback?.Invoke(user.authenticated);
 		}
+		public void SignOut() => user.authenticated = false;
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback) {
 			if(user.authenticated) achievements[achievementID] = progress;
 			callback?.Invoke(user.authenticated);

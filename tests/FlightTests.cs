@@ -24,7 +24,7 @@ public class FlightTests
 		Player.stats["cash"] = 8000;
 		Player.PurchaseUpgrade("Slurry Slinging");
 		Player.PurchaseUpgrade("Chemical Additives");
-		LevelPlay.Enter(1);
+		LevelPlay.Enter(1, 7);
 		int fires = Combustable.burning.Count;
 		Combustable fire = Combustable.burning[0];
 		RouteOver(fire.transform);

@@ -1,4 +1,5 @@
 using GooglePlayGames;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +16,8 @@ public class HangarTests
 	[Fact]
 	public void UpgradePagesSelectBuyScrollAndChangeTheStats()
 	{
+		// A decimal comma here must not change the upgrade data.
+		CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("de-DE");
 		ToHangar();
 		World.Click("AIRCRAFT");
 		World.Click("WATER CAPACITY");

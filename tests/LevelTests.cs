@@ -89,6 +89,7 @@ public class LevelTests
 	public void BumpersPickARoutePointTheStickMovesItAndTheArrowsRotateTheRoute()
 	{
 		LevelPlay.Select();
+		Host.Press("RightBumper");
 		LevelPlay.Enter(3);
 		Draggable[] points = Object.FindObjectsOfType<Draggable>();
 		Vector3[] start = points.Select(p => p.transform.position).ToArray();

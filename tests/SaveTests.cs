@@ -33,10 +33,13 @@ public class SaveTests
 		Assert.False(World.Shows("LOG OUT"));
 		World.ClickImage();
 		World.Click("LOG OUT");
+		Assert.False(Social.Active.localUser.authenticated || World.Shows("LOG OUT"));
+		Assert.Equal(0, PlayerPrefs.GetInt("GPG_LoggedIn"));
+		World.Click("RESTART");
 		Assert.True(World.Shows("REALLY RESTART?"));
 		World.Click("No");
 		Assert.Equal(5000, Player.stats["cash"]);
-		World.Click("LOG OUT");
+		World.Click("RESTART");
 		World.Click("Yes");
 		Assert.Equal(GameState.Menu, Game.state);
 

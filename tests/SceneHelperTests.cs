@@ -175,7 +175,7 @@ public class SceneHelperTests
 		Assert.True(Vector3.Distance(Vector3.right, body.transform.forward) < 0.01f);
 		Game.PopReturn();
 		Host.Frame();
-		Assert.Equal("Idle", body.played.Last());
+		Assert.Equal(new[] { "Idle" }, new[] { "Idle", "SprayHold", "Throw" }.Where(c => body[c].enabled));
 
 		for(int i = 0; i < 6; i++) portrait.OnParticleCollision(fire);
 		Host.Frame();
