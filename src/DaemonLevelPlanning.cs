@@ -157,7 +157,7 @@ public class DaemonLevelPlanning : State<Daemon>
 
 		// Moves the selected item over the XZ plane at up to 3 units per second; stick up moves it
 		// toward negative Z.
-		if(!CharacterDialog.showing && draggables != null && currentSelectedDraggable >= 0 && currentSelectedDraggable < draggables.Length)
+		if(!CharacterDialog.showing && currentSelectedDraggable >= 0 && currentSelectedDraggable < draggables.Length)
 		{
 			draggables[currentSelectedDraggable].transform.position += new Vector3(
 				InputWrapper.GetAxis("Horizontal") * Time.deltaTime * 3.0f,
