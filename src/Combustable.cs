@@ -36,7 +36,7 @@ public class Combustable : MonoBehaviour {
 	public void BurstIntoFlames() {
 		if (onFire) return;
 		onFire = true;
-		flames = (Transform)Instantiate(Game.fireEffect, transform.position, Quaternion.identity);
+		flames = Instantiate(Game.fireEffect, transform.position, Quaternion.identity);
 		flames.parent = transform;
 		burning.Add(this);
 	}

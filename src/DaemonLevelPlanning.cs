@@ -247,9 +247,6 @@ public class DaemonLevelPlanning : State<Daemon>
 		// The list is refreshed on each GUI pass, and Update moves items from the most recent
 		// pass.
 		draggables = GameObject.FindObjectsOfType<Draggable>();
-		for(int i = 0; i < draggables.Length; i++)
-		{
-		}
 
 		GUISkins.Switch("deploy");
 		GUISkinF.FontSize(GUI.skin, 20f);

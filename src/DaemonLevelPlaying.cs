@@ -27,8 +27,6 @@ public class DaemonLevelPlaying : State<Daemon>
 
 	public override void OnGUI()
 	{
-		// rec is computed but never drawn.
-		Rect rec = Game.screen.BottomLeft(0.25f, 0.25f);
 		GameUI.DrawPortrait(Game.pilot.GetImage());
 
 		GameUI.CommonLevelGUI();

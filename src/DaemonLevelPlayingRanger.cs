@@ -27,8 +27,6 @@ public class DaemonLevelPlayingRanger : State<Daemon>
 
 	public override void OnGUI()
 	{
-		Rect rec = Game.screen.BottomLeft(0.25f, 0.25f);
-		
 
 		// The common level GUI is drawn both before and after the portrait, so it stays above it.
 		GameUI.CommonLevelGUI();

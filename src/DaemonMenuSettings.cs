@@ -121,8 +121,7 @@ public class DaemonMenuSettings : State<Daemon> {
 			
 			GUIStyle normal = GUIStyleF.Aligned(GUI.skin.label, TextAnchor.MiddleCenter);		
 			
-			position = Game.screen;
-			GUI.Box(RectF.Pad(RectF.Bottom(Game.screen, 0.6f), (float)Screen.height * 0.02f), string.Empty, trans);
+			GUI.Box(RectF.Pad(RectF.Bottom(Game.screen, 0.6f), Screen.height * 0.02f), string.Empty, trans);
 
 			position = RectF.MiddleLeft(Game.screen, 0.3333f, 0.075f);
 			GUIF.Label(position, "SFX VOLUME", normal);

@@ -66,8 +66,7 @@ public class DaemonMenuStats : State<Daemon> {
 		
 		Label(Player.statTranslator[s] + " : ");
 		FlexibleSpace();
-		float value = Player.stats[s];
-		Label(string.Empty + FloatF.Commify(value));
+		Label(FloatF.Commify(Player.stats[s]));
 		
 		EndHorizontal();
 	}

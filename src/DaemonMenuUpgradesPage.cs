@@ -60,8 +60,6 @@ public class DaemonMenuUpgradesPage : State<Daemon> {
         
         r = RectF.UpperLeft(Game.screen, 0.25f, 4f/30f);
         
-        // Saved but not read afterwards in this method.
-        int origSelect = selected;
         if(InputWrapper.GUIGetAxisUp("Vertical")){
             // Clamped to 0, so pressing up while selected is -1 also selects the first row.
             selected = Mathf.Max(0, selected-1);  

@@ -137,7 +137,7 @@ public class DaemonMenuUpgradesPlanes : State<Daemon> {
 				if(GUIF.Button(r, "SKIN #"+(i+1), 1f, "Select") ){
                     // Stored as a float because Player.stats holds float values; the key is per
                     // plane, for example skin_plane2.
-                    Player.stats["skin_plane"+currentPlane] = (float)i;
+                    Player.stats["skin_plane"+currentPlane] = i;
                 }
 				r = RectF.MoveRight(r);
 			}

@@ -51,7 +51,7 @@ public class DumpsWhenButtonPressed : MonoBehaviour {
 	}
 
 	public void Drop(Transform prefab, Dousing kind) {
-		Transform drop = (Transform)Instantiate(prefab, transform.position + Vector3.down, Quaternion.identity);
+		Transform drop = Instantiate(prefab, transform.position + Vector3.down, Quaternion.identity);
 		drop.name = kind.ToString();
 		drops.Add(drop);
 	}

@@ -236,8 +236,6 @@ public static class GameUI {
 		GUI.color = Color.black;
 		
 		
-		Rect sideArea = RectF.BottomRight(area, 0.2f, 1.5f);
-		
 		GUISkins.Switch("bars");
 		GUISkinF.FontSize(GUI.skin, 16);
 		
@@ -370,9 +368,6 @@ public static class GameUI {
 	}
 	
 	public static void DrawCash (Rect area) {
-		Rect cashArea = area;
-		cashArea.width = cashArea.height;
-		
 		Rect textArea = area;
 		
 		GUI.color = Color.black;
@@ -387,9 +382,6 @@ public static class GameUI {
 	}
 	
 	public static void DrawCredits (Rect area) {
-		Rect cashArea = area;
-		cashArea.width = cashArea.height;
-		
 		Rect textArea = area;
 		
 		GUI.color = Color.black;

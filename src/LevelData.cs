@@ -47,7 +47,7 @@ public class LevelData
     {
         // Keys combine the prefix with the level name, so two levels with the same name share
         // their saved progress.
-        PlayerPrefs.SetInt(Key(n) + "_completions", (int)completions);
+        PlayerPrefs.SetInt(Key(n) + "_completions", completions);
         PlayerPrefsF.SetBool(Key(n) + "_unlocked", unlocked);
         PlayerPrefsF.SetBool(Key(n) + "_finished", finished);
     }
@@ -57,7 +57,7 @@ public class LevelData
         // When no completions key exists, in-memory values are kept, including the unlocked flag
         // Game.Load has just set on the first level.
         if (!PlayerPrefs.HasKey(Key(n) + "_completions")) return;//no reason to load in data not currently present
-        completions = (int)PlayerPrefs.GetInt(Key(n) + "_completions");
+        completions = PlayerPrefs.GetInt(Key(n) + "_completions");
         // A level named "Tutorial" is always unlocked after loading.
         unlocked = PlayerPrefsF.GetBool(Key(n) + "_unlocked") || name == "Tutorial";
         finished = PlayerPrefsF.GetBool(Key(n) + "_finished");

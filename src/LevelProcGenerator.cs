@@ -31,7 +31,7 @@ public class LevelProcGenerator : MonoBehaviour {
 		level.transform.position = Vector3.zero;
 		
 		if (Game.activeLevel.setup) {
-			Transform setup = (Transform)Instantiate(Game.activeLevel.setup, Vector3.zero, Quaternion.identity);
+			Transform setup = Instantiate(Game.activeLevel.setup, Vector3.zero, Quaternion.identity);
 			setup.parent = level.transform;
 		}
 		
@@ -63,7 +63,7 @@ public class LevelProcGenerator : MonoBehaviour {
 		
 		for (int i = 0; i < numObjects; i++) {
 			type = RandomF.WeightedChoose(weights);
-			Transform newObject = (Transform)Instantiate(objects[type], BoundsF.RandomInside(area), Quaternion.identity);
+			Transform newObject = Instantiate(objects[type], BoundsF.RandomInside(area), Quaternion.identity);
 			newObject.gameObject.AddComponent<Pushable>();
 			newObject.parent = level.transform;
 		}
@@ -86,13 +86,13 @@ public class LevelProcGenerator : MonoBehaviour {
 		}
 		
 		if (UnityEngine.Random.value > 0.35f) {
-			Transform newObject = (Transform)Instantiate(water, BoundsF.RandomInside(area), Quaternion.identity);
+			Transform newObject = Instantiate(water, BoundsF.RandomInside(area), Quaternion.identity);
 			newObject.parent = level.transform;
 		}
 	}
 	
 	public void CreateObsticle () {
-		Transform newObject = (Transform)Instantiate(DataF.Choose(obsticles), BoundsF.RandomInside(area), Quaternion.identity);
+		Transform newObject = Instantiate(DataF.Choose(obsticles), BoundsF.RandomInside(area), Quaternion.identity);
 		newObject.parent = level.transform;
 	}
 }

@@ -189,7 +189,7 @@ public class BurstIntoFlames : MonoBehaviour
 
 	public void MenuStart()
 	{
-		Transform t = (Transform)GameObject.Instantiate(effect, transform.position, Quaternion.identity);
+		Transform t = GameObject.Instantiate(effect, transform.position, Quaternion.identity);
 		t.parent = transform;
 		Combustable c = GetComponent<Combustable>();
 

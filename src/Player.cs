@@ -911,13 +911,13 @@ public static class Player{
         float cost;
         if(costCredit.ContainsKey(type))
         {
-            cost = (float)amt * (float)costCredit[type];
-            return string.Empty + FloatF.Commify(cost) + "cr";
+            cost = amt * costCredit[type];
+            return FloatF.Commify(cost) + "cr";
         }
         else if(costCash.ContainsKey(type))
         {
-            cost = (float)amt * (float)costCash[type];
-            return "$" + FloatF.Commify(cost) + string.Empty;
+            cost = amt * costCash[type];
+            return "$" + FloatF.Commify(cost);
         }
         return string.Empty;
     }
@@ -939,13 +939,10 @@ public static class Player{
             amt = 1;
             type = split[0].ToLower();
         }
-        float cost;
         if(costCash.ContainsKey(type)){
-            cost = (float)stats["cash"];
-            return "You have $" + FloatF.Commify(cost);
+            return "You have $" + FloatF.Commify(stats["cash"]);
         }else if(costCredit.ContainsKey(type)){
-            cost = (float)stats["credits"];
-            return "You have " + FloatF.Commify(cost) + "cr";
+            return "You have " + FloatF.Commify(stats["credits"]) + "cr";
         }
         return string.Empty;
     }
@@ -970,7 +967,6 @@ public static class Player{
     /// </summary>
     public static void AddExp(float val)
     {
-        justLeveled = justLeveled || false;
         stats["exp"] += val;
         stats["totalexp"] += val;
         ReportScore("totalexp");
@@ -1051,7 +1047,7 @@ public static class Player{
         bool[] b = PlayerPrefsF.GetBooleanArray("ps_ownedPlanes");
         // Keeps the default ownership when nothing was saved, so a new install still owns plane 0.
         if(b != null && b.Length > 0)
-            ownedPlanes = PlayerPrefsF.GetBooleanArray("ps_ownedPlanes");
+            ownedPlanes = b;
         Achievables.Event("OnPlanePurchased");
 
         // Recomputes caps and derived stats from the loaded levels and plane.

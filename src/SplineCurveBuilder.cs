@@ -25,7 +25,7 @@ public class SplineCurveBuilder : MonoBehaviour {
 			// Spreads points between 20% and 80% of the route, e.g. with 2 points at fractions
 			// 0.125 and 0.625 of that span.
 			pos = Vector3.Lerp(p0,p3,(0.25f+i)/maxPoints);
-			objects[i] = Instantiate(pointObject, pos, Quaternion.identity) as Transform;
+			objects[i] = Instantiate(pointObject, pos, Quaternion.identity);
 			objects[i].gameObject.name = "Point"+i;
 			objects[i].GetComponentInChildren<TextMesh>().text = string.Empty+(i+1);
 			objects[i].parent = anchor;
