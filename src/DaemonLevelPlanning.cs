@@ -349,17 +349,17 @@ public class DaemonLevelPlanning : State<Daemon>
 
 			if(Game.levelIndex > 1)
 			{
-				var helicopterIndicatorBalloonSize = new Vector2(0.05f, 0.15f);
+				var arrowSize = new Vector2(0.05f, 0.15f);
 
 				if(Game.levelIndex == 2)
 				{
 					// On level index 2 the arrows pulse with the oscillator.
-					helicopterIndicatorBalloonSize *= pulser.value;
+					arrowSize *= pulser.value;
 				}
 
 				GUI.skin = GUISkins.blank;
 
-				backButton = RectF.MiddleLeft(Game.screen, helicopterIndicatorBalloonSize);
+				backButton = RectF.MiddleLeft(Game.screen, arrowSize);
 				
 				backButton.width = backButton.height * 0.5f;
 
@@ -370,7 +370,7 @@ public class DaemonLevelPlanning : State<Daemon>
 					SplineCurveRotation.main.Rotate(-Time.deltaTime);
 				}
 				
-				backButton = RectF.MiddleRight(Game.screen, helicopterIndicatorBalloonSize);
+				backButton = RectF.MiddleRight(Game.screen, arrowSize);
 				
 				backButton.width = backButton.height * 0.5f;
 				// Pins the right arrow flush against the screen's right edge.

@@ -114,7 +114,7 @@ public class DaemonLevelPlanningRanger : State<Daemon>
 			GUISkins.Switch("deploy");
 			GUISkinF.FontSize(GUI.skin,20);
 			
-			Rect msg = Game.screen.BottomLeft(0.2f, 0.1f).Move(0, -2);
+			Rect r = Game.screen.BottomLeft(0.2f, 0.1f).Move(0, -2);
 			string deploymsg = "DEPLOY";
 			
 			if(Player.CanDeployRanger())
@@ -137,7 +137,7 @@ public class DaemonLevelPlanningRanger : State<Daemon>
 				deploymsg = "NEED MORE VALOR\nDEPLOY IN "+Player.TimeTillRevalor();
 			}
 			
-			if(GUIF.Button(msg, deploymsg) || InputWrapper.GUIGetButtonDown("Select"))
+			if(GUIF.Button(r, deploymsg) || InputWrapper.GUIGetButtonDown("Select"))
 			{
 				if(Player.CanDeployRanger())
 				{
@@ -145,8 +145,8 @@ public class DaemonLevelPlanningRanger : State<Daemon>
 				}
 			}
 			
-			msg = Game.screen.UpperLeft(0.3333f, 0.15f);
-			msg.width = msg.height;
+			r = Game.screen.UpperLeft(0.3333f, 0.15f);
+			r.width = r.height;
 			
 			GUISkins.Switch("back");
 			
@@ -154,7 +154,7 @@ public class DaemonLevelPlanningRanger : State<Daemon>
 			{
 			GUISkinF.FontSize(GUI.skin,48);
 
-			if(GUIF.Button(msg, "<"))
+			if(GUIF.Button(r, "<"))
 			{
 				confirm = true;
 			}
@@ -167,12 +167,12 @@ public class DaemonLevelPlanningRanger : State<Daemon>
 				GameUI.DrawCashEXPGains();
 			}
 			
-			msg = GameUI.DrawPortrait(target.rangerPortrait);
+			r = GameUI.DrawPortrait(target.rangerPortrait);
 			
 			GUISkins.Switch("blank");
 			// The portrait doubles as an invisible return button; it clears the pending gains so
 			// they are not shown again on the next visit.
-			if (GUI.Button(msg, string.Empty))
+			if (GUI.Button(r, string.Empty))
 			{
 				Combustable.earnedExp = 0;
 				Combustable.earnedCash = 0;

@@ -116,83 +116,83 @@ public class DaemonLevelResupply : State<Daemon>
 		
 		GUI.DrawTexture(Game.fullscreen, Resources.Load<Texture2D>("blackPixel"));
 		
-		Rect msg = Game.screen.UpperCenter(1.0f, 0.283305f);
+		Rect r = Game.screen.UpperCenter(1.0f, 0.283305f);
 		GUI.color = Color.white;
 		
 		GUISkins.Switch("resupply");
 		GUISkinF.FontSize(GUI.skin, 40);
-		GUIF.Box(msg.UpperLeft(1.0f, 0.5f), "FUEL", Resources.Load<Texture2D>("iconFuel"));
+		GUIF.Box(r.UpperLeft(1.0f, 0.5f), "FUEL", Resources.Load<Texture2D>("iconFuel"));
 		GUISkinF.FontSize(GUI.skin, 22);
 		
-		if(GUIF.Button(msg.BottomLeft(0.3333f, 0.5f), GetContent("10 FUEL"), 1, "Select"))
+		if(GUIF.Button(r.BottomLeft(0.3333f, 0.5f), GetContent("10 FUEL"), 1, "Select"))
 		{
 			ConfirmPurchase("10 FUEL");
 		}
 		
-		if(GUIF.Button(msg.BottomCenter(0.3333f, 0.5f), GetContent("50 FUEL"), 1, "Select"))
+		if(GUIF.Button(r.BottomCenter(0.3333f, 0.5f), GetContent("50 FUEL"), 1, "Select"))
 		{
 			ConfirmPurchase("50 FUEL");
 		}
 		
-		if(GUIF.Button(msg.BottomRight(0.3333f, 0.5f), GetContent("100 FUEL"), 1, "Select"))
+		if(GUIF.Button(r.BottomRight(0.3333f, 0.5f), GetContent("100 FUEL"), 1, "Select"))
 		{
 			ConfirmPurchase("100 FUEL");
 		}
 		
 		// Each Move(0, 1) shifts the rect down by one full height, stacking the fuel, retardant
 		// and hull sections.
-		msg = msg.Move(0, 1); 
+		r = r.Move(0, 1); 
 		
 		GUISkinF.FontSize(GUI.skin, 40);
-		GUIF.Box(msg.UpperLeft(1.0f, 0.5f), "RETARDANT", Resources.Load<Texture2D>("iconWater"));
+		GUIF.Box(r.UpperLeft(1.0f, 0.5f), "RETARDANT", Resources.Load<Texture2D>("iconWater"));
 		GUISkinF.FontSize(GUI.skin, 22);
 		
-		if(GUIF.Button(msg.BottomLeft(0.3333f, 0.5f), GetContent("100 WATER"), 1, "Select"))
+		if(GUIF.Button(r.BottomLeft(0.3333f, 0.5f), GetContent("100 WATER"), 1, "Select"))
 		{
 			ConfirmPurchase("100 WATER");
 		}
 		
-		if(GUIF.Button(msg.BottomCenter(0.3333f, 0.5f), GetContent("500 WATER"), 1, "Select"))
+		if(GUIF.Button(r.BottomCenter(0.3333f, 0.5f), GetContent("500 WATER"), 1, "Select"))
 		{
 			ConfirmPurchase("500 WATER");
 		}
 		
-		if(GUIF.Button(msg.BottomRight(0.3333f, 0.5f), GetContent("1000 WATER"), 1, "Select"))
+		if(GUIF.Button(r.BottomRight(0.3333f, 0.5f), GetContent("1000 WATER"), 1, "Select"))
 		{
 			ConfirmPurchase("1000 WATER");
 		}
 		
-		msg = msg.Move(0, 1); 
+		r = r.Move(0, 1); 
 		
 		GUISkinF.FontSize(GUI.skin, 40);
-		GUIF.Box(msg.UpperLeft(1.0f, 0.5f), "REPAIR HULL", Resources.Load<Texture2D>("iconHull"));
+		GUIF.Box(r.UpperLeft(1.0f, 0.5f), "REPAIR HULL", Resources.Load<Texture2D>("iconHull"));
 		GUISkinF.FontSize(GUI.skin, 22);
 		
-		if(GUIF.Button(msg.BottomLeft(1.0f, 0.5f), GetContent("HULL REPAIRED"), 1, "Select"))
+		if(GUIF.Button(r.BottomLeft(1.0f, 0.5f), GetContent("HULL REPAIRED"), 1, "Select"))
 		{
 			ConfirmPurchase("HULL REPAIRED");
 		}
 		
 		GUISkinF.FontSize(GUI.skin, 36);
-		msg = Game.screen.BottomCenter(0.3333f, 0.15f);
+		r = Game.screen.BottomCenter(0.3333f, 0.15f);
 	
-		if(GUIF.Button(msg.UpperLeft(0.5f, 1.0f), "BACK", 1, "Select"))
+		if(GUIF.Button(r.UpperLeft(0.5f, 1.0f), "BACK", 1, "Select"))
 		{
 			Game.PopReturn();
 		}
 		
 		GUISkinF.FontSize(GUI.skin, 22);
-		if(GUIF.Button(msg.UpperRight(0.5f, 1.0f), "GET MORE\nCREDITS", 1, "Select"))
+		if(GUIF.Button(r.UpperRight(0.5f, 1.0f), "GET MORE\nCREDITS", 1, "Select"))
 		{
 			Game.PushSwitch(GameState.MenuIAP);
 		}
 		
 		GUISkins.Switch("bars");
 		
-		msg = Game.screen.BottomLeft(1.0f, 0.15f);
+		r = Game.screen.BottomLeft(1.0f, 0.15f);
 		
-		GameUI.DrawLeftSide(msg.BottomLeft(0.3333f, 1.0f), false);
-		GameUI.DrawRightSide(msg.BottomRight(0.3333f, 1.0f), false);
+		GameUI.DrawLeftSide(r.BottomLeft(0.3333f, 1.0f), false);
+		GameUI.DrawRightSide(r.BottomRight(0.3333f, 1.0f), false);
 	}
 	
 	/// <summary>

@@ -110,13 +110,13 @@ public class DaemonMenu : State<Daemon>
 		
 		GameUI.CommonLevelGUI();
 		
-		Rect msg = Game.screen.BottomCenter(0.25f, 0.2f);
+		Rect r = Game.screen.BottomCenter(0.25f, 0.2f);
 
-		msg = msg.MoveLeft(0.5f);
+		r = r.MoveLeft(0.5f);
 		
 		GUISkins.Switch("default");
 
-		if(GUIF.Button(msg, "PLAY\nGAME", 0, "Select"))
+		if(GUIF.Button(r, "PLAY\nGAME", 0, "Select"))
 		{
 			if(!Game.shownInfoScreen)
 			{
@@ -128,17 +128,17 @@ public class DaemonMenu : State<Daemon>
 			}
 		}
 		
-		msg = msg.MoveRight(1.0f);
+		r = r.MoveRight(1.0f);
 		
-		if(GUIF.Button(msg, "INTRO", 0, "Select"))
+		if(GUIF.Button(r, "INTRO", 0, "Select"))
 		{
 			Game.PushSwitch(GameState.MenuIntro);
 		}
 						
-		msg = ScreenF.all.MiddleLeft(0.2f, 0.1f);
+		r = ScreenF.all.MiddleLeft(0.2f, 0.1f);
 		
 		GUISkinF.FontSize(GUI.skin, 20);
-		if(GUIF.Button(msg, "UPGRADES", 0, "Select"))
+		if(GUIF.Button(r, "UPGRADES", 0, "Select"))
 		{
 			// The hangar camera is snapped to the hangar view before switching, so the upgrades
 			// screen does not open mid-transition.
@@ -153,19 +153,19 @@ public class DaemonMenu : State<Daemon>
 			Game.PushSwitch(GameState.MenuUpgrades);
 		}
 		
-		msg = msg.Move(0, 1.2f);
-		if(GUIF.Button(msg, "SETTINGS", 0, "Select"))
+		r = r.Move(0, 1.2f);
+		if(GUIF.Button(r, "SETTINGS", 0, "Select"))
 		{
 			Game.PushSwitch(GameState.MenuSettings);
 		}
 		
-		msg = msg.MoveDown(1.2f);
-		if(GUIF.Button(msg, "GET CREDITS", 0, "Select"))
+		r = r.MoveDown(1.2f);
+		if(GUIF.Button(r, "GET CREDITS", 0, "Select"))
 		{		
 			Game.PushSwitch(GameState.MenuAd);
 		}
 		
-		msg = ScreenF.all.MiddleRight(0.2f, 0.1f);
+		r = ScreenF.all.MiddleRight(0.2f, 0.1f);
 		
 		// Without a signed-in social user the buttons are greyed and clicks are ignored; the white
 		// colour is restored before Statistics.
@@ -174,22 +174,22 @@ public class DaemonMenu : State<Daemon>
 			GUI.color = new Color(0.5f, 0.5f, 0.5f);
 		}
 		
-		if(GUIF.Button(msg, "ACHIEVEMENTS", 0, "Select") && Social.Active.localUser.authenticated)
+		if(GUIF.Button(r, "ACHIEVEMENTS", 0, "Select") && Social.Active.localUser.authenticated)
 		{
 			Social.Active.ShowAchievementsUI();
 		}
 			
-		msg = msg.Move(0, 1.2f);
-		if(GUIF.Button(msg, "LEADERBOARDS", 0, "Select") && Social.Active.localUser.authenticated)
+		r = r.Move(0, 1.2f);
+		if(GUIF.Button(r, "LEADERBOARDS", 0, "Select") && Social.Active.localUser.authenticated)
 		{
 			Social.Active.ShowLeaderboardUI();
 		}
 		
 		GUI.color = Color.white;
 		
-		msg = msg.MoveDown(1.2f);
+		r = r.MoveDown(1.2f);
 		
-		if(GUIF.Button(msg, "STATISTICS", 0, "Select"))
+		if(GUIF.Button(r, "STATISTICS", 0, "Select"))
 		{		
 			Game.PushSwitch(GameState.MenuStats);
 		}
@@ -203,9 +203,9 @@ public class DaemonMenu : State<Daemon>
 			GUISkins.Switch("back");
 			GUISkinF.FontSize(GUI.skin, 48);
 
-			msg = Game.screen.UpperLeft(0.15f, 0.15f);
-			msg.width = msg.height;
-			if(GUIF.Button(msg, "<", 1, "Select"))
+			r = Game.screen.UpperLeft(0.15f, 0.15f);
+			r.width = r.height;
+			if(GUIF.Button(r, "<", 1, "Select"))
 			{
 				Game.PopReturn();
 			}

@@ -76,10 +76,10 @@ public class DaemonMenuIAP : State<Daemon> {
 	}
 	
 	/// <summary>
-	/// Only the label uses the 2000 rate; Player.ConvertCredits does the real exchange.
+	/// The label shows Player.CREDIT_TO_CASH, the rate Player.ConvertCredits exchanges at.
 	/// </summary>
 	void CreditsToCashButton(Rect position, int credits) {
-		if(GUIF.Button(position, "Exchange " + credits + "cr\nfor $" + StringF.Commify(credits * 2000), 1, "Select")) {
+		if(GUIF.Button(position, "Exchange " + credits + "cr\nfor $" + StringF.Commify(credits * Player.CREDIT_TO_CASH), 1, "Select")) {
 			Player.ConvertCredits(credits);
 		}
 	}

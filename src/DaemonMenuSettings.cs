@@ -194,9 +194,9 @@ public class DaemonMenuSettings : State<Daemon> {
 				GUI.skin.button.active.background = Resources.Load<Texture2D>("Red-Red-signin_Long_press_44dp");
 				
 				position = RectF.Move(RectF.BottomCenter(Game.screen, 0f, 0.15f), 0, -1.75f);
-				Rect environment = new Rect(position.x - width / 2, position.y, width, buttonTextSize);
+				Rect signInButton = new Rect(position.x - width / 2, position.y, width, buttonTextSize);
 				GUI.skin.button.border = new RectOffset(0, 0, 0, 0);
-				if(GUIF.Button(environment, string.Empty)) {
+				if(GUIF.Button(signInButton, string.Empty)) {
 					waiting = true;
 					// Clears the opt-out flag so a sign-in chosen from this menu is not blocked
 					// later.

@@ -38,7 +38,7 @@ public class DaemonMenuUpgradesHeli : DaemonMenuUpgradesPage {
 		}
 		
 		
-		Texture2D twoByte = Resources.Load<Texture2D>("Bee");
+		Texture2D portrait = Resources.Load<Texture2D>("Bee");
 		Texture2D background = Resources.Load<Texture2D>("portraitBackground");
 		
 		buttonRect = RectF.UpperRightSquare(ScreenF.Right(0.5f), 0.2f, false);
@@ -46,6 +46,6 @@ public class DaemonMenuUpgradesHeli : DaemonMenuUpgradesPage {
 		
 		// The background is drawn 8 px larger and first, so the portrait sits framed on top of it.
 		GUI.DrawTexture(RectF.Pad(buttonRect, 8f), background);
-		GUI.DrawTexture(buttonRect, twoByte);
+		GUI.DrawTexture(buttonRect, portrait);
 	}
 }

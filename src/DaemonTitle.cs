@@ -109,7 +109,7 @@ public class DaemonTitle : State<Daemon> {
             GUISkins.Switch("deploy");
             // Alignment, backgrounds and border are changed on the shared skin; they are saved
             // here and restored below so other controls keep their look.
-            TextAnchor ta = GUI.skin.box.alignment;
+            TextAnchor alignment = GUI.skin.box.alignment;
             GUI.skin.box.alignment = TextAnchor.UpperCenter;
             r = RectF.Upper(RectF.MiddleCenter(ScreenF.all,0.8f,0.8f),0.8f);
             GUISkinF.FontSize(GUI.skin,40);
@@ -117,14 +117,14 @@ public class DaemonTitle : State<Daemon> {
             
             
             
-            float f = GUI.skin.box.fontSize*1.5f;
+            float buttonTextSize = GUI.skin.box.fontSize*1.5f;
             // Keeps the sign-in image's aspect ratio at 123 wide by 27 high. Example: font size 40
-            // gives f = 60 and width about 273.
-            float width = f/27*123;
-            Texture2D s = GUI.skin.button.normal.background;
-            Texture2D h = GUI.skin.button.hover.background;
-            Texture2D a = GUI.skin.button.active.background;
-            RectOffset ofs = new RectOffset(GUI.skin.button.border.left,GUI.skin.button.border.right,GUI.skin.button.border.top,GUI.skin.button.border.bottom);
+            // gives buttonTextSize = 60 and width about 273.
+            float width = buttonTextSize/27*123;
+            Texture2D normalBackground = GUI.skin.button.normal.background;
+            Texture2D hover = GUI.skin.button.hover.background;
+            Texture2D active = GUI.skin.button.active.background;
+            RectOffset border = new RectOffset(GUI.skin.button.border.left,GUI.skin.button.border.right,GUI.skin.button.border.top,GUI.skin.button.border.bottom);
             GUI.skin.button.normal.background = gpgSignInButton;
             GUI.skin.button.hover.background = gpgSignInButtonHover;
             GUI.skin.button.active.background = gpgSignInButtonDown;
@@ -132,9 +132,9 @@ public class DaemonTitle : State<Daemon> {
             
             r = new Rect(
                 r.x+r.width/2-width/2,
-                r.y+r.height-f*3,
+                r.y+r.height-buttonTextSize*3,
                 width,
-                f
+                buttonTextSize
             );
 			// A zero border stops the sign-in image from being sliced as a nine-patch.
 			GUI.skin.button.border = new RectOffset(0,0,0,0);
@@ -154,11 +154,11 @@ public class DaemonTitle : State<Daemon> {
             r = RectF.MoveDown(r,1.25f);
             
 			
-			GUI.skin.button.normal.background =  s;
-            GUI.skin.button.hover.background = h;
-            GUI.skin.button.active.background = a;
+			GUI.skin.button.normal.background = normalBackground;
+            GUI.skin.button.hover.background = hover;
+            GUI.skin.button.active.background = active;
             
-			GUI.skin.button.border = ofs;
+			GUI.skin.button.border = border;
 			
 			
 			
@@ -179,7 +179,7 @@ public class DaemonTitle : State<Daemon> {
             
             
             
-            GUI.skin.box.alignment = ta;
+            GUI.skin.box.alignment = alignment;
             
         }else
         if(displayLoginRefusal){

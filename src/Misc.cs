@@ -10,10 +10,10 @@ public class FakeParentFind : MonoBehaviour
 
 	public void Start()
 	{
-		GameObject obj2 = GameObject.Find(target);
-		if (obj2 != null)
+		GameObject found = GameObject.Find(target);
+		if (found != null)
 		{
-			obj = obj2.transform;
+			obj = found.transform;
 		}else{
 			// Removes only this component when nothing matches target, leaving the GameObject in
 			// place.

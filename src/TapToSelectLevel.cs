@@ -108,7 +108,7 @@ public class TapToSelectLevel : MonoBehaviour
             Select();
         }
 
-        Rect dumb = RectF.MiddleCenter(RectF.Move(target, 0f, 0.4f), 0.5f, 0.5f);
+        Rect numberButton = RectF.MiddleCenter(RectF.Move(target, 0f, 0.4f), 0.5f, 0.5f);
         GUISkins.Switch("levelSelectButton");
 
         // Green means unlocked and playable. Orange means unlocked but past the free cap without a
@@ -145,7 +145,7 @@ public class TapToSelectLevel : MonoBehaviour
 
         GUISkinF.FontSize(GUI.skin, 36f);
         // The shown label is 1-based.
-        if (GUIF.Button(dumb, string.Empty + (1 + index)))
+        if (GUIF.Button(numberButton, string.Empty + (1 + index)))
         {
             Select();
         }
