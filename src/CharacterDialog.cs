@@ -75,7 +75,7 @@ public class CharacterDialog : MonoBehaviour
         // characters.
         int index = Mathf.Min(Mathf.FloorToInt(time / tickTime), words.Length);
 
-        display = words.Substring(0, Mathf.Min(index, words.Length));
+        display = words.Substring(0, index);
 
         // The talk sound plays once per newly revealed character, unless that character is a
         // space, newline, '.', '!' or '?'.
